@@ -139,7 +139,7 @@ namespace Aswan
 				return insertTable;
 			}
 			
-			string insertString = currentRow.NextKeyColumnValue;
+			string insertString = currentRow.CurrentkeyColumnValue;
 			if(isBefore)
 			{
 				insertString = currentRow.PreviousKeyColumnValue;
