@@ -464,7 +464,6 @@ namespace JupiterWin
                 WorkMenuItem.Click += new System.EventHandler (targetForm.mi_openFile_Click);
                 WorkMenuItem.Enabled = true;
                 targetForm.mi_fileHistory.MenuItems.Add(WorkMenuItem);
-                WorkMenuItem.Dispose();
             }
             targetForm.mi_openFile.Enabled = true;
             
@@ -503,7 +502,6 @@ namespace JupiterWin
                 WorkMenuItem.Click += new System.EventHandler(targetForm.mi_createHeaderIndex_Click);
                 WorkMenuItem.Enabled = true;
                 targetForm.mi_moveHeaderIndex.MenuItems.Add(WorkMenuItem);
-                WorkMenuItem.Dispose();
             }
 
             targetForm.mi_fontSize1.Checked = false;

@@ -29,7 +29,7 @@ namespace Jupiter
 			AddColumn(data, name + "_subject", typeof(String), string.Empty);
 			AddColumn(data, name + "_body", typeof(String), string.Empty);
 			AddColumn(data, name + "_mark", typeof(Boolean), false);
-			AddColumn(data, name + "_lastupdate", typeof(DateTime), DBNull.Value);
+			AddColumn(data, name + "_lastupdate", typeof(DateTime), DateTime.Now);
 			AddColumn(data, name + "_lastupdate_user", typeof(String), string.Empty);
 			AddColumn(data, name + "_binarydata_filename", typeof(String), string.Empty);
 			AddColumn(data, name + "_binarydata_subject", typeof(String), string.Empty);

@@ -1673,7 +1673,7 @@ namespace JupiterWin
             string aswanHelpPath = string.Empty;
             aswanHelpPath = Path.GetDirectoryName(
                 Assembly.GetExecutingAssembly().GetModules()[ 0 ].FullyQualifiedName );
-            aswanHelpPath += @"\help\index.htm";
+            aswanHelpPath = Path.Combine( aswanHelpPath, "help", "index.htm" );
             if( !File.Exists( aswanHelpPath ) )
             {
                 MessageBox.Show(
@@ -2347,6 +2347,11 @@ namespace JupiterWin
         /// </summary>
         public virtual void panel2_Resize()
         {
+            //ファイルを開いた時のResizeFormでは、ファイルの上段ペイン高を消さない
+            if( Presen.subjectResizeCount == 0 )
+            {
+                return;
+            }
             //存在チェック
             if( targetForm.presen == null )
             {

@@ -1,0 +1,398 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Jupiter;
+using JupiterWin;
+using Xunit;
+
+namespace Maruanki.Tests
+{
+	/// <summary>
+	/// 起動したまる暗記のウィンドウ。Presen と EventHandler はプロセスに一つなので、テストはこれを共有する。
+	/// </summary>
+	public class WindowFixture
+	{
+		public readonly PagingForm Form;
+
+		public WindowFixture()
+		{
+			Thread thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
+			thread.Start();
+			for (int i = 0; i < 300 && Form == null; i++)
+			{
+				Thread.Sleep(100);
+				Form = Application.OpenForms.OfType<PagingForm>().FirstOrDefault(f => f.IsHandleCreated);
+			}
+		}
+	}
+
+	public class WindowTests : IClassFixture<WindowFixture>, IDisposable
+	{
+		readonly PagingForm form;
+		readonly string folder = Path.Combine(Path.GetTempPath(), "maruanki-" + Guid.NewGuid().ToString("N"));
+
+		public WindowTests(WindowFixture fixture)
+		{
+			form = fixture.Form;
+			Assert.NotNull(form);
+			Directory.CreateDirectory(folder);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(folder, true);
+		}
+
+		#region ヘルパー
+		/// <summary>ウィンドウのスレッドで実行する</summary>
+		void Ui(Action action)
+		{
+			form.Invoke(action);
+		}
+
+		/// <summary>保存を尋ねずに新規作成する</summary>
+		void NewFile(params string[] subjects)
+		{
+			form.Jcon.CurRecord = null;
+			form.eventHandler.mi_newFile_Click();
+			foreach (string subject in subjects)
+			{
+				form.eventHandler.mi_insertEof_Click();
+				form.tx_PresentSubject.Text = subject;
+				form.tx_PresentBody.Text = "answer of " + subject;
+				form.eventHandler.mi_update_Click();
+			}
+		}
+
+		DataTable Data()
+		{
+			return form.Jcon.PreDataSet.CurrentDataSet.Tables[form.Jcon.IniParameter.DATATABLE_NAME];
+		}
+
+		long[] IndexIds()
+		{
+			return form.Jcon.PreDataSet.CurrentDataSet.Tables[form.Jcon.IniParameter.INDEX_DATATABLE_NAME].Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])).ToArray();
+		}
+
+		bool Hidden(TextBox textBox)
+		{
+			return textBox.BackColor == textBox.ForeColor;
+		}
+		#endregion
+
+		[Fact]
+		public void Starts_on_a_new_empty_file()
+		{
+			Ui(() =>
+			{
+				Assert.Equal("無題", form.Text);
+				Assert.Equal("まる暗記  Ver2.2.2", form.FormTitle);
+				Assert.NotNull(form.Icon);
+				Assert.Equal(20, form.Jcon.IniParameter.Max_Records);
+				Assert.Equal(form.LimitedRecords, form.InitialMaxRecords);
+				Assert.DoesNotContain(form.mi_licenseKey, form.mi_licenseKey.Parent?.MenuItems.Cast<MenuItem>() ?? new MenuItem[0]);
+				NewFile();
+				Assert.Equal("新しい問題", form.tx_ID.Text);
+				Assert.Equal("0/0", form.lb_Counter.Text);
+				Assert.False(form.LL_Previous.Enabled);
+				Assert.False(form.mi_moveBof.Enabled);
+			});
+		}
+
+		[Fact]
+		public void Typing_a_question_and_moving_on_stores_it()
+		{
+			Ui(() =>
+			{
+				NewFile();
+				form.tx_PresentSubject.Text = "apple\r\nline 2";
+				form.tx_PresentBody.Text = "ringo";
+				form.eventHandler.LL_Next_Click();
+				Assert.Equal("apple\nline 2", Data().Rows[0]["data_subject"]);
+				Assert.Equal("新しい問題", form.tx_ID.Text);
+				Assert.Equal("1/1", form.lb_Counter.Text);
+				Assert.True(form.HasDataChanges);
+
+				form.eventHandler.LL_Previous_Click();
+				Assert.Equal("1", form.tx_ID.Text);
+				Assert.Equal("apple\r\nline 2", form.tx_PresentSubject.Text);
+				form.tx_PresentBody.Text = "りんご";
+				form.eventHandler.mi_update_Click();
+				Assert.Equal("りんご", Data().Rows[0]["data_body"]);
+			});
+		}
+
+		[Fact]
+		public void Moves_to_the_first_previous_next_and_last_question()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2", "q3");
+				form.eventHandler.mi_moveBof_Click();
+				Assert.Equal("1", form.tx_ID.Text);
+				Assert.Equal("1/3", form.lb_Counter.Text);
+				Assert.False(form.BT_Previous.Enabled);
+				form.eventHandler.KeysRight();
+				Assert.Equal("2/3", form.lb_Counter.Text);
+				Assert.Equal(2, form.pb_Level.Value);
+				form.eventHandler.mi_moveEof_Click();
+				Assert.Equal("3", form.tx_ID.Text);
+				form.eventHandler.mi_movePrevious_Click();
+				Assert.Equal("q2", form.tx_PresentSubject.Text);
+				form.eventHandler.mi_moveEof_Click();
+				form.eventHandler.mi_moveNext_Click();
+				Assert.Equal("新しい問題", form.tx_ID.Text);
+				form.eventHandler.mi_movePrevious_Click();
+				Assert.Equal("3", form.tx_ID.Text);
+			});
+		}
+
+		[Fact]
+		public void Open_shows_the_hidden_answer_then_moves_on()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2");
+				form.eventHandler.mi_moveBof_Click();
+				Assert.True(Hidden(form.tx_PresentBody));
+				Assert.Equal("答えを見る", form.BT_Open.Text);
+				form.eventHandler.LL_Open_Click();
+				Assert.False(Hidden(form.tx_PresentBody));
+				Assert.Equal("answer of q1", form.tx_PresentBody.Text);
+				Assert.Equal(form.Jcon.IniParameter.AUTOSLIDE_TEXT, form.BT_Open.Text);
+				form.eventHandler.LL_Open_Click();
+				Assert.Equal("2", form.tx_ID.Text);
+				Assert.True(Hidden(form.tx_PresentBody));
+			});
+		}
+
+		[Fact]
+		public void Insert_before_adds_a_question_in_front_of_the_current_one()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2");
+				form.eventHandler.mi_moveEof_Click();
+				Assert.True(form.mi_insert.Enabled);
+				form.eventHandler.mi_insert_Click();
+				Assert.Equal("3", form.tx_ID.Text);
+				Assert.Equal(CurrentRecord.HINT_SUBJECT, form.tx_PresentSubject.Text);
+				Assert.Equal(new long[] { 1, 3, 2 }, IndexIds());
+				Assert.Equal("2/3", form.lb_Counter.Text);
+			});
+		}
+
+		[Fact]
+		public void Mark_and_marked_only_questions()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2", "q3");
+				Assert.False(form.mi_markedRecords.Enabled);
+				form.eventHandler.mi_moveBof_Click();
+				form.eventHandler.mi_moveNext_Click();
+				form.cb_PresentMark.Checked = true;
+				form.eventHandler.cb_PresentMark_Click();
+				Assert.Equal(true, Data().Rows[1]["data_mark"]);
+				Assert.Equal(Color.FromArgb(form.Jcon.IniParameter.DEF_MARKED_COLOR2), form.tx_PresentSubject.BackColor);
+				Assert.True(form.mi_markedRecords.Enabled);
+
+				form.eventHandler.mi_markedRecords_Click();
+				Assert.True(form.mi_markedRecords.Checked);
+				Assert.Equal(new long[] { 2 }, IndexIds());
+				Assert.Equal("2", form.tx_ID.Text);
+				Assert.False(form.mi_insertEof.Enabled);
+				form.eventHandler.mi_allRecords_Click();
+				Assert.Equal(new long[] { 1, 2, 3 }, IndexIds());
+				Assert.False(form.mi_markedRecords.Checked);
+			});
+		}
+
+		[Fact]
+		public void Random_order_and_back()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2", "q3", "q4");
+				form.eventHandler.mi_random_Click();
+				Assert.True(form.mi_random.Checked);
+				Assert.Equal(new long[] { 1, 2, 3, 4 }, IndexIds().OrderBy(i => i));
+				Assert.Equal(IndexIds()[0].ToString(), form.tx_ID.Text);
+				form.eventHandler.mi_sequential_Click();
+				Assert.False(form.mi_random.Checked);
+				Assert.Equal(new long[] { 1, 2, 3, 4 }, IndexIds());
+			});
+		}
+
+		[Fact]
+		public void Screen_modes_hide_the_chosen_pane()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2");
+				form.eventHandler.mi_moveBof_Click();
+				form.eventHandler.mi_setTextBox1_Click();
+				Assert.True(form.mi_setTextBox1.Checked);
+				Assert.False(form.tx_PresentBody.Visible);
+				form.eventHandler.LL_Open_Click();
+				Assert.True(form.tx_PresentBody.Visible);
+				Assert.False(form.tx_PresentSubject.Visible);
+
+				form.eventHandler.mi_hiddenTop_Click();
+				Assert.True(form.mi_hiddenTop.Checked);
+				Assert.True(Hidden(form.tx_PresentSubject));
+				Assert.False(Hidden(form.tx_PresentBody));
+				form.eventHandler.mi_hiddenNothing_Click();
+				Assert.False(Hidden(form.tx_PresentSubject) || Hidden(form.tx_PresentBody));
+				Assert.False(form.BT_Open.Enabled);
+				form.eventHandler.mi_hiddenBottom_Click();
+				Assert.True(form.mi_hiddenBottom.Checked);
+				Assert.True(Hidden(form.tx_PresentBody));
+			});
+		}
+
+		[Fact]
+		public void Font_size_read_only_and_word_wrap_settings()
+		{
+			Ui(() =>
+			{
+				NewFile("q1", "q2");
+				form.eventHandler.mi_fontSize10_Click();
+				Assert.Equal(17f, form.tx_PresentSubject.Font.Size);
+				Assert.Equal(17f, form.tx_PresentBody.Font.Size);
+				Assert.True(form.mi_fontSize10.Checked);
+				form.eventHandler.mi_fontSize1_Click();
+				Assert.Equal(8f, form.tx_PresentBody.Font.Size);
+				Assert.False(form.mi_fontSize10.Checked);
+
+				Assert.True(form.tx_PresentSubject.WordWrap);
+				form.eventHandler.mi_orikaesi_Click();
+				Assert.False(form.tx_PresentSubject.WordWrap);
+				Assert.False(form.mi_orikaesi.Checked);
+				form.eventHandler.mi_orikaesi_Click();
+				Assert.True(form.tx_PresentBody.WordWrap);
+
+				form.eventHandler.mi_moveBof_Click();
+				form.eventHandler.mi_readOnly_Click();
+				Assert.True(form.mi_readOnly.Checked);
+				Assert.Equal("------", form.tx_ID.Text);
+				Assert.False(form.mi_insertEof.Enabled || form.mi_delete.Enabled || form.mi_saveFile.Enabled);
+				form.tx_PresentSubject.Text = "edited";
+				form.cb_PresentMark.Checked = true;
+				form.eventHandler.mi_moveNext_Click();
+				Assert.Equal("q1", Data().Rows[0]["data_subject"]);
+				Assert.Equal(true, Data().Rows[0]["data_mark"]);
+				form.eventHandler.mi_readOnly_Click();
+				Assert.Equal("2", form.tx_ID.Text);
+			});
+		}
+
+		[Fact]
+		public void The_ID_box_and_the_table_of_contents_jump_to_a_question()
+		{
+			Ui(() =>
+			{
+				NewFile("Chapter A\nq1", "Chapter B\nq2", "q3");
+				form.tx_ID.Text = "2";
+				form.eventHandler.tx_IDSearch();
+				Assert.Equal("Chapter B\r\nq2", form.tx_PresentSubject.Text);
+
+				DataSet ds = form.Jcon.PreDataSet.CurrentDataSet;
+				DataTable header = Controller.GetHeaderIndexTable(form.Jcon);
+				ds.Tables.Remove(header.TableName);
+				ds.Tables.Add(header);
+				form.presen.RefreshInitial(false, false, true);
+				MenuItem[] items = form.mi_moveHeaderIndex.MenuItems.Cast<MenuItem>().ToArray();
+				Assert.Equal(new[] { "Chapter A", "Chapter B", "-", "目次を作成" }, items.Select(m => m.Text));
+				form.eventHandler.mi_moveHeaderIndex_Click(items[0]);
+				Assert.Equal("1", form.tx_ID.Text);
+			});
+		}
+
+		[Fact]
+		public void The_search_window_filters_and_jumps()
+		{
+			Ui(() =>
+			{
+				NewFile("apple", "banana", "cherry");
+				PagingForm target = form;
+				SearchForm search = new SearchForm(ref target, false, false);
+				form.eventHandler.SearchForm = search;
+				form.presen.SearchForm = search;
+				search.Show();
+				Assert.Equal(3, search.resultTable.Rows.Count);
+				search.tx_KeyWord.Text = "of b";
+				Assert.Equal(1, ((DataTable)search.dg_SearchedResult.DataSource).Rows.Count);
+				search.cb_Body.CheckState = CheckState.Checked;
+				DataGridTableStyle style = search.dg_SearchedResult.TableStyles[0];
+				Assert.Equal(style.GridColumnStyles[0].Width, style.GridColumnStyles[1].Width);
+				Assert.True(style.GridColumnStyles[0].Width < search.dg_SearchedResult.Width / 2);
+				form.eventHandler.tx_KeyWord_Enter();
+				Assert.Equal("2", form.tx_ID.Text);
+				Assert.False(search.Visible);
+				form.eventHandler.SearchForm = null;
+				form.presen.SearchForm = null;
+				search.Dispose();
+			});
+		}
+
+		[Fact]
+		public void A_CSV_from_the_history_is_imported_as_a_new_file()
+		{
+			string path = Path.Combine(folder, "words.csv");
+			File.WriteAllText(path, "\"data_id\",\"data_subject\",\"data_body\",\"data_mark\"\r\n\"7\",\"犬\",\"dog\",\"False\"\r\n\"9\",\"猫\",\"cat, \"\"neko\"\"\",\"True\"\r\n", Encoding.GetEncoding(932));
+			Ui(() =>
+			{
+				NewFile();
+				form.AConfig.OpenPathHistory = path;
+				form.presen.RefreshInitial(false, false, true);
+				MenuItem item = form.mi_fileHistory.MenuItems.Cast<MenuItem>().First(m => m.Text == "words.csv");
+				Assert.True(item.Enabled);
+				form.eventHandler.mi_file_Click(item);
+				Assert.Equal(new long[] { 1, 2 }, IndexIds());
+				Assert.Equal("犬", form.tx_PresentSubject.Text);
+				Assert.Equal("cat, \"neko\"", Data().Rows[1]["data_body"]);
+				Assert.Equal(1, ErrorCheck.MarkedCount(form.Jcon));
+				Assert.Equal(string.Empty, form.Jcon.PreDataSet.FilePath);
+				Assert.True(form.HasDataChanges);
+			});
+		}
+
+		[Fact]
+		public void A_saved_file_opens_with_its_questions_and_window_size()
+		{
+			string path = Path.Combine(folder, "saved.maru");
+			File.WriteAllText(path, string.Empty);
+			Ui(() =>
+			{
+				NewFile("q1", "q2");
+				form.eventHandler.mi_fontSize7_Click();
+				form.Size = new Size(420, 380);
+				form.Jcon.PreDataSet.FilePath = path;
+				form.eventHandler.mi_saveFile_Click();
+				Assert.False(form.HasDataChanges);
+
+				NewFile();
+				form.Size = new Size(300, 300);
+				form.Jcon.PreDataSet.FilePath = path;
+				form.eventHandler.openFile(false);
+				Assert.Equal("saved.maru", form.Text);
+				Assert.Equal("2", form.tx_ID.Text);
+				Assert.Equal("2/2", form.lb_Counter.Text);
+				Assert.Equal(new Size(420, 380), form.Size);
+				Assert.Equal(14f, form.tx_PresentSubject.Font.Size);
+				Assert.Equal("saved.maru", form.AConfig.FileHistorys.Rows[0]["FILE_HISTORY_FILENAME"]);
+				string modified = string.Empty;
+				Assert.False(ErrorCheck.HasParameterModified(form.Jcon, false, ref modified), modified);
+			});
+		}
+	}
+}
