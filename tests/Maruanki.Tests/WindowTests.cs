@@ -320,27 +320,45 @@ namespace Maruanki.Tests
 		[Fact]
 		public void The_search_window_filters_and_jumps()
 		{
+			int all = 0, found = 0, subjectWidth = 0, bodyWidth = 0, gridWidth = 0;
+			Exception error = null;
 			Ui(() =>
 			{
 				NewFile("apple", "banana", "cherry");
-				PagingForm target = form;
-				SearchForm search = new SearchForm(ref target, false, false);
-				form.eventHandler.SearchForm = search;
-				form.presen.SearchForm = search;
-				search.Show();
-				Assert.Equal(3, search.resultTable.Rows.Count);
-				search.tx_KeyWord.Text = "of b";
-				Assert.Equal(1, ((DataTable)search.dg_SearchedResult.DataSource).Rows.Count);
-				search.cb_Body.CheckState = CheckState.Checked;
-				DataGridTableStyle style = search.dg_SearchedResult.TableStyles[0];
-				Assert.Equal(style.GridColumnStyles[0].Width, style.GridColumnStyles[1].Width);
-				Assert.True(style.GridColumnStyles[0].Width < search.dg_SearchedResult.Width / 2);
-				form.eventHandler.tx_KeyWord_Enter();
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+				timer.Interval = 100;
+				timer.Tick += (sender, e) =>
+				{
+					timer.Stop();
+					SearchForm search = form.eventHandler.SearchForm;
+					try
+					{
+						all = search.resultTable.Rows.Count;
+						search.tx_KeyWord.Text = "of b";
+						found = ((DataTable)search.dg_SearchedResult.DataSource).Rows.Count;
+						search.cb_Body.CheckState = CheckState.Checked;
+						DataGridTableStyle style = search.dg_SearchedResult.TableStyles[0];
+						subjectWidth = style.GridColumnStyles[0].Width;
+						bodyWidth = style.GridColumnStyles[1].Width;
+						gridWidth = search.dg_SearchedResult.Width;
+						form.eventHandler.tx_KeyWord_Enter();
+					}
+					catch (Exception ex)
+					{
+						error = ex;
+						search.Close();
+					}
+				};
+				timer.Start();
+				form.eventHandler.mi_search_Click();
+				Assert.Null(error);
+				Assert.Null(form.eventHandler.SearchForm);
+				Assert.Equal(3, all);
+				Assert.Equal(1, found);
+				Assert.Equal(subjectWidth, bodyWidth);
+				Assert.True(subjectWidth < gridWidth / 2);
 				Assert.Equal("2", form.tx_ID.Text);
-				Assert.False(search.Visible);
-				form.eventHandler.SearchForm = null;
-				form.presen.SearchForm = null;
-				search.Dispose();
+				Assert.True(form.BT_Open.Enabled && form.BT_Previous.Enabled);
 			});
 		}
 

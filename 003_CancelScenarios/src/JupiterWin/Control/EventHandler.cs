@@ -1207,6 +1207,8 @@ namespace JupiterWin
             targetForm.eventHandler.SearchForm = null;
             targetForm.presen.SearchForm = null;
             searchForm.Dispose();
+            //検索画面を開いている間はこの画面が使用不可なので、閉じてから移動先を表示し直す
+            targetForm.presen.RefreshInitial( false, false, false );
         }
         #endregion
 
