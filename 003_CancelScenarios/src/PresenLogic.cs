@@ -131,8 +131,6 @@ namespace JupiterWin
 			// 起動時のみ、一度だけ行うべき初期化
 			this.targetForm.splitter1.Resize += new System.EventHandler(this.targetForm.splitter1_Resize);
 			this.targetForm.tx_ID.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.targetForm.tx_PresentSubject.ContextMenu = null;
-			this.targetForm.tx_PresentBody.ContextMenu = null;
 			this.targetForm.mi_licenseKey.Dispose();
 			const int expandHeight = 7;
 			this.targetForm.LL_Previous.Location = new System.Drawing.Point(0, 3);

@@ -431,7 +431,6 @@ namespace JupiterWin
 			// 
 			// tx_KeyWord
 			// 
-			this.tx_KeyWord.ContextMenu = this.contextMenu1;
 			this.tx_KeyWord.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tx_KeyWord.Location = new System.Drawing.Point(0, 18);
 			this.tx_KeyWord.Name = "tx_KeyWord";
@@ -478,7 +477,6 @@ namespace JupiterWin
 			// dg_SearchedResult
 			//
 			this.dg_SearchedResult.BackgroundColor = System.Drawing.Color.FromArgb(128, 128, 128);
-			this.dg_SearchedResult.ContextMenu = this.contextMenu1;
 			this.dg_SearchedResult.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dg_SearchedResult.Location = new System.Drawing.Point(0, 39);
 			this.dg_SearchedResult.Name = "dg_SearchedResult";

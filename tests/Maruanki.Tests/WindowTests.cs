@@ -229,6 +229,13 @@ namespace Maruanki.Tests
 				form.eventHandler.mi_sequential_Click();
 				Assert.False(form.mi_random.Checked);
 				Assert.Equal(new long[] { 1, 2, 3, 4 }, IndexIds());
+
+				MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+				keyDown.Invoke(form, new object[] { new KeyEventArgs(Keys.Control | Keys.R) });
+				Assert.True(form.mi_random.Checked);
+				keyDown.Invoke(form, new object[] { new KeyEventArgs(Keys.Control | Keys.R) });
+				Assert.False(form.mi_random.Checked);
+				Assert.Equal(new long[] { 1, 2, 3, 4 }, IndexIds());
 			});
 		}
 

@@ -1690,6 +1690,12 @@ namespace JupiterWin
 
             System.Diagnostics.Process p = new System.Diagnostics.Process();
             p.StartInfo.FileName = aswanHelpPath;
+            if( Environment.OSVersion.Platform == PlatformID.Unix )
+            {
+                //Monoは文書を関連付けられたプログラムに渡さないので、xdg-openで開く
+                p.StartInfo.FileName = "xdg-open";
+                p.StartInfo.Arguments = "\"" + aswanHelpPath + "\"";
+            }
             p.Start();
         }
         #endregion

@@ -582,7 +582,14 @@ namespace JupiterWin
 					{
 						if(this.mi_random.Enabled)
 						{
-							eventHandler.mi_random_Click();
+							if(this.mi_random.Checked)
+							{
+								eventHandler.mi_sequential_Click();
+							}
+							else
+							{
+								eventHandler.mi_random_Click();
+							}
 						}
 					}
 					catch(Exception ex){System.Windows.Forms.MessageBox.Show(ex.Message.ToString(), this.FormTitle
