@@ -220,6 +220,8 @@ namespace JupiterWin
 			this.targetForm.tx_PresentBody.ScrollBars = ScrollBars.Both;
 
 			base.RefreshControl(isNeedInitial, isNeedTitleInitial);
+			// MonoではFontを変えたTextBoxが1行の高さになるので、ペインを配置し直す
+			this.targetForm.panel2.PerformLayout();
 			this.targetForm.BT_Previous.Text = this.targetForm.LL_Previous.Text;
 			this.targetForm.BT_Open.Text = this.targetForm.LL_Open.Text;
 			this.targetForm.BT_Next.Text = this.targetForm.LL_Next.Text;

@@ -100,6 +100,7 @@ namespace Maruanki.Tests
 				Assert.Equal(form.LimitedRecords, form.InitialMaxRecords);
 				Assert.DoesNotContain(form.mi_licenseKey, form.mi_licenseKey.Parent?.MenuItems.Cast<MenuItem>() ?? new MenuItem[0]);
 				NewFile();
+				Assert.Equal(form.panel3.Top, form.tx_PresentBody.Bottom);
 				Assert.Equal("新しい問題", form.tx_ID.Text);
 				Assert.Equal("0/0", form.lb_Counter.Text);
 				Assert.False(form.LL_Previous.Enabled);
@@ -273,6 +274,7 @@ namespace Maruanki.Tests
 			{
 				NewFile("q1", "q2");
 				form.eventHandler.mi_fontSize10_Click();
+				Assert.Equal(form.panel3.Top, form.tx_PresentBody.Bottom);
 				Assert.Equal(17f, form.tx_PresentSubject.Font.Size);
 				Assert.Equal(17f, form.tx_PresentBody.Font.Size);
 				Assert.True(form.mi_fontSize10.Checked);

@@ -2302,7 +2302,8 @@ namespace JupiterWin
             targetForm.tx_PresentBody.ForeColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontColor );
             targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
             targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
-
+            // MonoではFontを変えたTextBoxが1行の高さになるので、ペインを配置し直す
+            targetForm.panel2.PerformLayout();
         }
         #endregion
 
