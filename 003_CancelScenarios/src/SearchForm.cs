@@ -142,6 +142,15 @@ namespace JupiterWin
 			}
 			this.Is_dg_SearchedResult_CurrentCellChanged = false;
 		}
+		//上下キーとEnterキーは表示ボックス(とセルの編集ボックス)が自分で処理してKeyDownを起こさないので、その前にここから渡す。
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (this.dg_SearchedResult.ContainsFocus)
+			{
+				this.dg_SearchedResult_KeyDown(this.dg_SearchedResult, new KeyEventArgs(keyData));
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 		private void dg_SearchedResult_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
 			this.Is_Mouse_Down = true;
 		}

@@ -255,11 +255,15 @@ namespace Maruanki.Tests
 		[Fact]
 		public void Search_finds_the_keyword_in_questions_and_answers()
 		{
-			Container jCon = FileOf("apple", "it's", "cherry");
+			Container jCon = FileOf("apple", "it's", "cherry", "[1]", "a*b", "a-b", "100%", "100");
 			Assert.Equal(new long[] { 1 }, Ids(Controller.SearchTable(Data(jCon), "pp")));
 			Assert.Equal(new long[] { 3 }, Ids(Controller.SearchTable(Data(jCon), "of cherry")));
 			Assert.Equal(new long[] { 2 }, Ids(Controller.SearchTable(Data(jCon), "'")));
-			Assert.Equal(3, Controller.SearchTable(Data(jCon), string.Empty).Rows.Count);
+			Assert.Equal(8, Controller.SearchTable(Data(jCon), string.Empty).Rows.Count);
+			// LIKE の [ ] * % はキーワードの文字そのものとして探す
+			Assert.Equal(new long[] { 4 }, Ids(Controller.SearchTable(Data(jCon), "[1]")));
+			Assert.Equal(new long[] { 5 }, Ids(Controller.SearchTable(Data(jCon), "a*b")));
+			Assert.Equal(new long[] { 7 }, Ids(Controller.SearchTable(Data(jCon), "100%")));
 		}
 
 		[Fact]

@@ -86,6 +86,31 @@ namespace Maruanki.Tests
 		{
 			return textBox.BackColor == textBox.ForeColor;
 		}
+
+		/// <summary>検索画面を開き、開いている間に action を実行する</summary>
+		void Search(Action<SearchForm> action)
+		{
+			Exception error = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += (sender, e) =>
+			{
+				timer.Stop();
+				SearchForm search = form.eventHandler.SearchForm;
+				try
+				{
+					action(search);
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+				}
+				search.Close();
+			};
+			timer.Start();
+			form.eventHandler.mi_search_Click();
+			Assert.Null(error);
+		}
 		#endregion
 
 		[Fact]
@@ -330,37 +355,21 @@ namespace Maruanki.Tests
 		public void The_search_window_filters_and_jumps()
 		{
 			int all = 0, found = 0, subjectWidth = 0, bodyWidth = 0, gridWidth = 0;
-			Exception error = null;
 			Ui(() =>
 			{
-				NewFile("apple", "banana", "cherry");
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-				timer.Interval = 100;
-				timer.Tick += (sender, e) =>
+				NewFile("apple", "banana", "cherry pie");
+				Search(search =>
 				{
-					timer.Stop();
-					SearchForm search = form.eventHandler.SearchForm;
-					try
-					{
-						all = search.resultTable.Rows.Count;
-						search.tx_KeyWord.Text = "of b";
-						found = ((DataTable)search.dg_SearchedResult.DataSource).Rows.Count;
-						search.cb_Body.CheckState = CheckState.Checked;
-						DataGridTableStyle style = search.dg_SearchedResult.TableStyles[0];
-						subjectWidth = style.GridColumnStyles[0].Width;
-						bodyWidth = style.GridColumnStyles[1].Width;
-						gridWidth = search.dg_SearchedResult.Width;
-						form.eventHandler.tx_KeyWord_Enter();
-					}
-					catch (Exception ex)
-					{
-						error = ex;
-						search.Close();
-					}
-				};
-				timer.Start();
-				form.eventHandler.mi_search_Click();
-				Assert.Null(error);
+					all = search.resultTable.Rows.Count;
+					search.tx_KeyWord.Text = "of b";
+					found = ((DataTable)search.dg_SearchedResult.DataSource).Rows.Count;
+					search.cb_Body.CheckState = CheckState.Checked;
+					DataGridTableStyle style = search.dg_SearchedResult.TableStyles[0];
+					subjectWidth = style.GridColumnStyles[0].Width;
+					bodyWidth = style.GridColumnStyles[1].Width;
+					gridWidth = search.dg_SearchedResult.Width;
+					form.eventHandler.tx_KeyWord_Enter();
+				});
 				Assert.Null(form.eventHandler.SearchForm);
 				Assert.Equal(3, all);
 				Assert.Equal(1, found);
@@ -368,6 +377,29 @@ namespace Maruanki.Tests
 				Assert.True(subjectWidth < gridWidth / 2);
 				Assert.Equal("2", form.tx_ID.Text);
 				Assert.True(form.BT_Open.Enabled && form.BT_Previous.Enabled);
+
+				// 2件のうち2行目をクリックしたとき(MouseDownの後にCurrentCellが移る)
+				Search(search =>
+				{
+					search.tx_KeyWord.Text = "p";
+					search.Is_Mouse_Down = true;
+					search.dg_SearchedResult.CurrentCell = new DataGridCell(1, 0);
+				});
+				Assert.Equal("3", form.tx_ID.Text);
+
+				// 検索ボックスから下キーで表示ボックスへ、下キーで2行目へ移り、Enterキー
+				form.eventHandler.mi_moveBof_Click();
+				Search(search =>
+				{
+					search.tx_KeyWord.Text = "p";
+					foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Return })
+					{
+						Message message = Message.Create(IntPtr.Zero, 0x100, (IntPtr)key, IntPtr.Zero);
+						Control focused = search.tx_KeyWord.Focused ? search.tx_KeyWord : search.dg_SearchedResult.Controls.Cast<Control>().First(c => c.Focused);
+						if (!focused.PreProcessMessage(ref message)) typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+					}
+				});
+				Assert.Equal("3", form.tx_ID.Text);
 			});
 		}
 

@@ -24,7 +24,7 @@ namespace Jupiter
 				targetTable = dt;
 			}
 			else {
-				keyWord = keyWord.Replace("'", "''");
+				keyWord = Regex.Replace(keyWord.Replace("'", "''"), @"[\[\]*%]", "[$0]");
 				targetTable = Querry.Select(dt, dt.TableName + "_subject like '%" + keyWord + "%' or " + dt.TableName + "_body like '%" + keyWord + "%'");
 			}
 			return targetTable;

@@ -2870,8 +2870,6 @@ namespace JupiterWin
             }
             searchForm.RowNum = searchForm.dg_SearchedResult.CurrentCell.RowNumber;
             searchForm.ColumnNum = searchForm.dg_SearchedResult.CurrentCell.ColumnNumber;
-            searchForm.Search();
-            searchForm.GridHidden();
             searchForm.dg_SearchedResult.CurrentCell = new DataGridCell( searchForm.RowNum, searchForm.ColumnNum );
             searchForm.BeforeMovedIndex = searchForm.dg_SearchedResult.CurrentRowIndex;
         }
