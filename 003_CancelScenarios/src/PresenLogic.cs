@@ -130,6 +130,7 @@ namespace JupiterWin
 		{
 			// 起動時のみ、一度だけ行うべき初期化
 			this.targetForm.splitter1.Resize += new System.EventHandler(this.targetForm.splitter1_Resize);
+			this.targetForm.splitter1.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.targetForm.splitter1_Resize);
 			this.targetForm.tx_ID.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.targetForm.mi_licenseKey.Dispose();
 			const int expandHeight = 7;

@@ -87,8 +87,8 @@ namespace Maruanki.Tests
 			return textBox.BackColor == textBox.ForeColor;
 		}
 
-		/// <summary>検索画面を開き、開いている間に action を実行する</summary>
-		void Search(Action<SearchForm> action)
+		/// <summary>open が開くモーダル画面で action を実行してから、その画面を閉じる</summary>
+		void Modal(Action open, Action<Form> action)
 		{
 			Exception error = null;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -96,20 +96,27 @@ namespace Maruanki.Tests
 			timer.Tick += (sender, e) =>
 			{
 				timer.Stop();
-				SearchForm search = form.eventHandler.SearchForm;
+				Form modal = Application.OpenForms.Cast<Form>().Last(f => f != form);
 				try
 				{
-					action(search);
+					action(modal);
 				}
 				catch (Exception ex)
 				{
 					error = ex;
 				}
-				search.Close();
+				modal.Close();
 			};
 			timer.Start();
-			form.eventHandler.mi_search_Click();
+			open();
+			timer.Stop();
 			Assert.Null(error);
+		}
+
+		/// <summary>検索画面を開き、開いている間に action を実行する</summary>
+		void Search(Action<SearchForm> action)
+		{
+			Modal(form.eventHandler.mi_search_Click, modal => action((SearchForm)modal));
 		}
 		#endregion
 
@@ -404,6 +411,21 @@ namespace Maruanki.Tests
 		}
 
 		[Fact]
+		public void Closing_stores_the_question_typed_into_the_pane()
+		{
+			Ui(() =>
+			{
+				NewFile("q1");
+				form.eventHandler.mi_moveBof_Click();
+				form.tx_PresentSubject.Text = "typed";
+				// 名前を付けて保存するかの問いには答えずに閉じる
+				Modal(form.eventHandler.PagingForm_Closing, modal => { });
+				Assert.Equal("typed", Data().Rows[0]["data_subject"]);
+				Assert.True(form.HasDataChanges);
+			});
+		}
+
+		[Fact]
 		public void A_CSV_from_the_history_is_imported_as_a_new_file()
 		{
 			string path = Path.Combine(folder, "words.csv");
@@ -435,6 +457,7 @@ namespace Maruanki.Tests
 				NewFile("q1", "q2");
 				form.eventHandler.mi_fontSize7_Click();
 				form.Size = new Size(420, 380);
+				form.splitter1.SplitPosition = 100;   // 罫線をドラッグしたとき
 				form.Jcon.PreDataSet.FilePath = path;
 				form.eventHandler.mi_saveFile_Click();
 				Assert.False(form.HasDataChanges);
@@ -447,6 +470,7 @@ namespace Maruanki.Tests
 				Assert.Equal("2", form.tx_ID.Text);
 				Assert.Equal("2/2", form.lb_Counter.Text);
 				Assert.Equal(new Size(420, 380), form.Size);
+				Assert.Equal(100, form.tx_PresentSubject.Height);
 				Assert.Equal(14f, form.tx_PresentSubject.Font.Size);
 				Assert.Equal("saved.maru", form.AConfig.FileHistorys.Rows[0]["FILE_HISTORY_FILENAME"]);
 				string modified = string.Empty;

@@ -425,6 +425,7 @@ namespace JupiterWin
 		public override void PagingForm_Closing() // 親クラスの PagingForm_Closing 関数を上書きして動作を再定義する
 		{
 			// save check
+			RecordUpdate();
 			ConfirmSave();
 			// SAVE CONFIGURATION
 			this.targetForm.AConfig.Write();
