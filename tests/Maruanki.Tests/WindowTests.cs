@@ -399,11 +399,18 @@ namespace Maruanki.Tests
 				Search(search =>
 				{
 					search.tx_KeyWord.Text = "p";
+					MethodInfo processKeyMessage = typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance);
 					foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Return })
 					{
+						// WM_KEYDOWN をフォーカスのある部品へ、メッセージループと同じ順に渡す
 						Message message = Message.Create(IntPtr.Zero, 0x100, (IntPtr)key, IntPtr.Zero);
-						Control focused = search.tx_KeyWord.Focused ? search.tx_KeyWord : search.dg_SearchedResult.Controls.Cast<Control>().First(c => c.Focused);
-						if (!focused.PreProcessMessage(ref message)) typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { message });
+						Control focused = search.tx_KeyWord.Focused
+							? search.tx_KeyWord
+							: search.dg_SearchedResult.Controls.Cast<Control>().First(c => c.Focused);
+						if (!focused.PreProcessMessage(ref message))
+						{
+							processKeyMessage.Invoke(focused, new object[] { message });
+						}
 					}
 				});
 				Assert.Equal("3", form.tx_ID.Text);
