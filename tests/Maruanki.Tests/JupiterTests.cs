@@ -171,7 +171,11 @@ namespace Maruanki.Tests
 		{
 			Container jCon = FileOf("q1", "q2", "q3");
 			MoveTo(jCon, 2);
-			Controller.Delete(jCon);
+			string path = Path.Combine(folder, "kept.maru");
+			File.WriteAllText(path, "saved");
+			jCon.PreDataSet.FilePath = path;
+			Controller.Delete(jCon, false);
+			Assert.Equal("saved", File.ReadAllText(path));
 			Assert.Equal(new long[] { 1, 3 }, Ids(Data(jCon)));
 			Assert.Equal(1, jCon.CurRecord.Id);
 			Controller.Delete(jCon);

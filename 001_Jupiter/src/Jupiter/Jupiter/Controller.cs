@@ -289,12 +289,14 @@ namespace Jupiter
 			jCon.PreDataSet.CurrentDataSet = tempDs;
 			errorMessage = ErrorCheck.RecordCountError(jCon);
 			if (!errorMessage.Equals(string.Empty)) {
+				jCon.PreDataSet.isPdaOkikae = isTempPdaOkikae;
 				return errorMessage;
 			}
 			try {
 				Controller.AddBatch(jCon);
 			}
 			catch (Exception e) {
+				jCon.PreDataSet.isPdaOkikae = isTempPdaOkikae;
 				return e.Message;
 			}
 			FileInfo fi = new FileInfo(jCon.PreDataSet.FilePath);
@@ -641,7 +643,7 @@ namespace Jupiter
         public static void Delete(Container jCon, bool isWrite)
         {
 			bool isDummy = false;
-			Controller.Delete(jCon, true, false, isDummy);
+			Controller.Delete(jCon, isWrite, false, isDummy);
 		}
 
 		/// <summary>
@@ -910,10 +912,11 @@ namespace Jupiter
 		/// <returns>文字列に変換したバイナリ</returns>
 		public static string GetBinaryToString(string filePath)
         {
-			FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
 			byte[] binarySubject;
-			BinaryReader reader = new BinaryReader(fs);
-			binarySubject = reader.ReadBytes((int)fs.Length);
+			using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+			using (BinaryReader reader = new BinaryReader(fs)) {
+				binarySubject = reader.ReadBytes((int)fs.Length);
+			}
 			string binaryString = ConvertBytesToStr(binarySubject, ByteSize.One);
 			return binaryString;
 		}
@@ -930,7 +933,7 @@ namespace Jupiter
 		/// <returns>Font</returns>
 		public static Font SetFont(string fontName, float fontSize, bool isBold, bool isItalic, bool isStrikeout, bool isUnderline)
         {
-			Font font = new Font(fontName, fontSize, FontStyle.Regular);
+			Font font = null;
 			if (isBold && isItalic && isStrikeout && isUnderline) {
 				font = new Font(fontName, fontSize, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline | FontStyle.Strikeout);
 			}

@@ -496,7 +496,7 @@ namespace Jupiter
 			{
 				return returnString;
 			}
-			returnString = UpdateRecordError(jCon);
+			returnString = UpdateRecordError(jCon, true);
 			return returnString;
 		}
 
@@ -505,8 +505,16 @@ namespace Jupiter
 		// **************************************************************** //
 		public static string UpdateRecordError(Container jCon )
 		{
+			return UpdateRecordError(jCon, false);
+		}
+
+		// **************************************************************** //
+		// * jファイルのレコード更新または新規追加する場合のエラーチェック
+		// **************************************************************** //
+		public static string UpdateRecordError(Container jCon, bool isInsert )
+		{
 			string returnString = string.Empty;
-			returnString = FileSizeError(jCon, false);
+			returnString = FileSizeError(jCon, isInsert);
 			if ( returnString.Equals(string.Empty) == false )
 			{
 				return returnString;
