@@ -45,6 +45,17 @@ namespace Maruanki.Tests
 			Assert.Equal(4, Querry.SelectIndex(table, string.Empty).Rows.Count);
 			Assert.Equal("q3", Querry.SelectValue(table, "data_subject", "data_id=3"));
 			Assert.Null(Querry.SelectValue(table, "data_subject", "data_id>2"));
+
+			// 複数列の主キーは1行にまとめる
+			DataTable pair = new DataTable("pair");
+			pair.Columns.Add("pair_a", typeof(long));
+			pair.Columns.Add("pair_b", typeof(long));
+			pair.PrimaryKey = new DataColumn[] { pair.Columns["pair_a"], pair.Columns["pair_b"] };
+			pair.Rows.Add(1L, 2L);
+			pair.Rows.Add(1L, 3L);
+			DataTable pairIndex = Querry.SelectIndex(pair, "pair_b>2");
+			Assert.Equal(1, pairIndex.Rows.Count);
+			Assert.Equal(3L, pairIndex.Rows[0]["pair_b"]);
 		}
 
 		[Fact]
@@ -78,6 +89,10 @@ namespace Maruanki.Tests
 			Assert.Equal(new long[] { 1, 2, 3, 9 }, Ids(Modify.Insert(table, OneRow(9), "3", false)));
 			Assert.Equal(new long[] { 9 }, Ids(Modify.Insert(MakeTable(), OneRow(9), null, false)));
 			Assert.Throws<Exception>(() => Modify.Insert(table, MakeTable(7, 8), "2", true));
+
+			// 削除済みの行が残る表
+			table.AcceptChanges();
+			Assert.Equal(new long[] { 1, 9, 3 }, Ids(Modify.Insert(Modify.Delete(table, "data_id=2"), OneRow(9), "3", true)));
 		}
 
 		[Fact]
@@ -102,6 +117,31 @@ namespace Maruanki.Tests
 
 			Assert.Equal(new long[] { 1, 3 }, Ids(Modify.Delete(table, "data_id=2")));
 			Assert.Equal(3, Ids(table).Length);
+		}
+
+		[Fact]
+		public void Join_adds_the_master_columns_to_each_transaction_row()
+		{
+			DataTable master = new DataTable("genre");
+			master.Columns.Add("genre_code", typeof(string));
+			master.Columns.Add("genre_name", typeof(string)).Unique = true;
+			master.Rows.Add("A", "animal");
+			master.Rows.Add("B", "bird");
+			DataTable words = MakeTable(1, 2, 3);
+			words.Columns.Add("data_genre", typeof(string));
+			words.Rows[0]["data_genre"] = "A";
+			words.Rows[1]["data_genre"] = "A";
+			DataTable joined = Querry.Join(master, "genre_code", words, "data_genre");
+			Assert.Equal(new[] { "animal", "animal", "" }, joined.Rows.Cast<DataRow>().Select(r => r["genre_name"].ToString()));
+
+			DataTable levels = new DataTable("level");
+			levels.Columns.Add("level_id", typeof(long));
+			levels.Columns.Add("level_name", typeof(string));
+			levels.Rows.Add(1L, "easy");
+			words.Columns.Add("data_level", typeof(long));
+			words.Rows[2]["data_level"] = 1L;
+			DataTable leveled = Querry.Join(levels, "level_id", words, "data_level");
+			Assert.Equal(new[] { "", "", "easy" }, leveled.Rows.Cast<DataRow>().Select(r => r["level_name"].ToString()));
 		}
 
 		[Fact]

@@ -147,7 +147,7 @@ namespace Aswan
 			foreach (DataRow row in destinationTable.Rows)
 			{
 				insertTable.ImportRow(row);
-				if(insertString.Equals(row[currentRow.KeyColumnName].ToString()))
+				if(row.RowState != DataRowState.Deleted && insertString.Equals(row[currentRow.KeyColumnName].ToString()))
 				{
 					insertTable.ImportRow(sourceTable.Rows[0]);
 				}
@@ -240,7 +240,7 @@ namespace Aswan
 			DataTable workTable = targetTable.Clone();
 			foreach (DataRow row in targetTable.Rows)
 			{
-				if(!row[strPrimaryKeyName].ToString().Equals(sourceTable.Rows[0][strPrimaryKeyName].ToString()))
+				if(row.RowState == DataRowState.Deleted || !row[strPrimaryKeyName].ToString().Equals(sourceTable.Rows[0][strPrimaryKeyName].ToString()))
 				{
 					workTable.ImportRow(row);
 				}

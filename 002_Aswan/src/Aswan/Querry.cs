@@ -208,12 +208,12 @@ namespace Aswan
 			
 			foreach(DataRowView rowView in view)
 			{
+				DataRow dataRow = indexTable.NewRow();
 				foreach(DataColumn dataColumn in indexTable.Columns)
 				{
-					DataRow dataRow = indexTable.NewRow();
 					dataRow[dataColumn.ColumnName] = rowView.Row[dataColumn.ColumnName];
-					indexTable.Rows.Add(dataRow);
 				}
+				indexTable.Rows.Add(dataRow);
 			}
 			return indexTable;
 		}
@@ -291,7 +291,7 @@ namespace Aswan
 					Col.AutoIncrement = doCol.AutoIncrement;
 					Col.Caption = Col.ColumnName;
 					Col.ReadOnly = doCol.ReadOnly;
-					Col.Unique = doCol.Unique;
+					Col.Unique = false;	//マスター行は複数のトランザクション行から参照される
 					savedTable.Columns.Add(Col);
 				}					
 			}
@@ -315,15 +315,18 @@ namespace Aswan
 				foreach (DataColumn roCol in roRow.Table.Columns)
 				{
 					//指定した外部キーと一致したらマスター読込
-					if(roCol.ColumnName == foreignCoulumn)
+					if(roCol.ColumnName == foreignCoulumn && roRow[roCol] != DBNull.Value)
 					{
 						saveRow[roCol.ColumnName] = roRow[roCol.ColumnName];
-						DataTable doRow = Querry.Select(masterTable, keyCoulmnName + "=" + roRow[roCol]);
+						DataTable doRow = Querry.Select(masterTable, keyCoulmnName + "='" + roRow[roCol].ToString().Replace("'", "''") + "'");
 						if(doRow.Rows.Count == 1)
 						{
 							foreach (DataColumn doCol in doRow.Columns)
 							{
-								saveRow[doCol.ColumnName]=doRow.Rows[0][doCol.ColumnName];
+								if(doCol.ColumnName != keyCoulmnName)
+								{
+									saveRow[doCol.ColumnName]=doRow.Rows[0][doCol.ColumnName];
+								}
 							}
 						}
 					}
