@@ -177,6 +177,7 @@ namespace JupiterWin
 			if (e.KeyCode == Keys.Return)
 			{
 				this.targetForm.eventHandler.tx_KeyWord_Enter();
+				e.SuppressKeyPress = true;
 			}
 		}
 		private void tx_KeyWord_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
@@ -223,7 +224,7 @@ namespace JupiterWin
 			{
 				return id;
 			}
-			System.Data.DataRow selectedRow = dataTable.Rows[this.dg_SearchedResult.CurrentRowIndex];
+			System.Data.DataRow selectedRow = dataTable.DefaultView[this.dg_SearchedResult.CurrentRowIndex].Row;
 			id = System.Convert.ToString(selectedRow[this.TargetTableName + "_id"]);
 			return id;
 		}

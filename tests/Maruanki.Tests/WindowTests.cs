@@ -345,6 +345,9 @@ namespace Maruanki.Tests
 				form.tx_ID.Text = "2";
 				form.eventHandler.tx_IDSearch();
 				Assert.Equal("Chapter B\r\nq2", form.tx_PresentSubject.Text);
+				form.tx_ID.Text = "1.5";
+				Modal(form.eventHandler.tx_IDSearch, modal => { });
+				Assert.Equal("Chapter B\r\nq2", form.tx_PresentSubject.Text);
 
 				DataSet ds = form.Jcon.PreDataSet.CurrentDataSet;
 				DataTable header = Controller.GetHeaderIndexTable(form.Jcon);
@@ -393,6 +396,16 @@ namespace Maruanki.Tests
 					search.dg_SearchedResult.CurrentCell = new DataGridCell(1, 0);
 				});
 				Assert.Equal("3", form.tx_ID.Text);
+
+				// 見出しで並べ替えた表示ボックスの2行目をクリックしたとき
+				Search(search =>
+				{
+					search.tx_KeyWord.Text = "p";
+					((DataTable)search.dg_SearchedResult.DataSource).DefaultView.Sort = "data_subject DESC";
+					search.Is_Mouse_Down = true;
+					search.dg_SearchedResult.CurrentCell = new DataGridCell(1, 0);
+				});
+				Assert.Equal("1", form.tx_ID.Text);
 
 				// 検索ボックスから下キーで表示ボックスへ、下キーで2行目へ移り、Enterキー
 				form.eventHandler.mi_moveBof_Click();
@@ -451,6 +464,13 @@ namespace Maruanki.Tests
 				Assert.Equal(1, ErrorCheck.MarkedCount(form.Jcon));
 				Assert.Equal(string.Empty, form.Jcon.PreDataSet.FilePath);
 				Assert.True(form.HasDataChanges);
+
+				// 全履歴を削除して書き出すと、開いたフォルダも残らない
+				Modal(form.eventHandler.mi_fileHistoryCleanUp_Click, modal => modal.DialogResult = DialogResult.Yes);
+				form.AConfig.Write();
+				AppConfig written = new AppConfig(form.AConfig.HistoryLimit);
+				Assert.Equal(0, written.FileHistorys.Rows.Count);
+				Assert.Equal(string.Empty, written.OpenPathHistory);
 			});
 		}
 

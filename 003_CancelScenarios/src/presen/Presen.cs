@@ -747,9 +747,9 @@ namespace JupiterWin
             }
 
             if (targetForm.tx_PresentSubject.Text.Length > 0
-                && targetForm.tx_PresentSubject.Text.Substring(SubjectBofStart, SubjectBofEnd - SubjectBofStart).Equals(targetPeriod))
+                && targetForm.tx_PresentSubject.Text.Substring(SubjectEofStart, SubjectEofEnd - SubjectEofStart).Equals(targetPeriod))
             {
-                SubjectBofEnd = SubjectBofStart;
+                SubjectEofEnd = SubjectEofStart;
             }
 
             //textbox2のcount

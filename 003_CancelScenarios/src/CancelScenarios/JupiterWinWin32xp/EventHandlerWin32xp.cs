@@ -111,10 +111,12 @@ namespace JupiterWin
 			if ( fd.ShowDialog() == DialogResult.OK )
 			{
 				openedFilePath = fd.FileName;
+				fd.Dispose();
 				return true;
 			}
 			else
 			{
+				fd.Dispose();
 				return false;
 			}
 		}
@@ -138,11 +140,13 @@ namespace JupiterWin
 			if ( fd.ShowDialog() == DialogResult.OK )
 			{
 				savedFilePath = fd.FileName;
+				fd.Dispose();
 
 				return true;
 			}
 			else
 			{
+				fd.Dispose();
 				return false;
 			}
 		}

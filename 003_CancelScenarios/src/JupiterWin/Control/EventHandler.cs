@@ -905,6 +905,7 @@ namespace JupiterWin
                     MessageBoxDefaultButton.Button1 );
                 return;
             }
+            string previousFilePath = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
             ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath = savedFilePath;
 
             Cursor.Current = Cursors.WaitCursor;
@@ -935,6 +936,7 @@ namespace JupiterWin
             }
             catch( System.UnauthorizedAccessException )
             {
+                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath = previousFilePath;
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show(
                     "保存権限がありません。ファイル｜プロパティー｜セキュリティー｜でユーザー[everyone]を追加して、フルアクセス件をPCにて付与してください。",
@@ -2415,7 +2417,7 @@ namespace JupiterWin
 
             try
             {
-                double.Parse( strText );
+                Int64.Parse( strText );
             }
             catch
             {
@@ -2924,11 +2926,11 @@ namespace JupiterWin
                         throw new Exception( "[ " + ext + " ] は未対応のファイル形式です。" );
                     }
                 }
-                catch( Exception )
+                catch( Exception e )
                 {
                     this.targetForm.eventHandler.AddHistoryIndex( this.targetForm.mi_fileHistory );
 
-                    string message = string.Empty;
+                    string message = e.Message;
 
                     message += "\r\n" + "\r\n" + openedFilePath;
                     message += "\r\n" + "\r\n" + "「開く」からファイルを開いてください。";

@@ -78,10 +78,12 @@ namespace JupiterWin {
 
 			if (openHistory) {
 				openPathHistory = string.Empty;
+				this.SetPath(openPathKey, openPathHistory);
 			}
 
 			if (saveHistory) {
 				savePathHistory = string.Empty;
+				this.SetPath(savePathKey, savePathHistory);
 			}
 		}
 
