@@ -49,7 +49,7 @@ namespace JupiterWin
         /// </summary>
         public virtual void LL_Previous_Click()
         {
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox
+            if( targetForm.Jcon.PreDataSet.IsPresentSingleTextBox
                 && targetForm.tx_PresentBody.Visible )
             {
                 targetForm.presen.RefreshControlSingle( false, false );
@@ -67,14 +67,14 @@ namespace JupiterWin
             }
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( targetForm.Jcon.CurRecord.CurrentRowTable.PreviousKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             targetForm.presen.RefreshInitial( false, false, false );
         }
@@ -95,11 +95,11 @@ namespace JupiterWin
 
             Int64 currentId = targetForm.Jcon.CurRecord.Id;
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox )
+            if( targetForm.Jcon.PreDataSet.IsPresentSingleTextBox )
             {
                 #region
 
-                if( targetForm.LL_Open.Text.Equals( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).AUTOSLIDE_TEXT ) )
+                if( targetForm.LL_Open.Text.Equals( targetForm.Jcon.IniParameter.AUTOSLIDE_TEXT ) )
                 {
                     if( !targetForm.Jcon.CurRecord.CurrentRowTable.IsCurrentColumnEof )
                     {
@@ -116,23 +116,23 @@ namespace JupiterWin
 
                         message = "先頭へ移動しますか?\r\n\r\n";
 
-                        if( ( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentSequential &&
-                            !( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentMark &&
+                        if( targetForm.Jcon.PreDataSet.IsPresentSequential &&
+                            !targetForm.Jcon.PreDataSet.IsPresentMark &&
                             targetForm.Jcon.CurRecord.CanInsert )
                         {
                             message += msgLine2;
                         }
                         if( !message.Equals( string.Empty ) )
                         {
-                            if( !( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentSequential ||
-                                ( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentMark )
+                            if( !targetForm.Jcon.PreDataSet.IsPresentSequential ||
+                                targetForm.Jcon.PreDataSet.IsPresentMark )
                             {
                                 message += msgLine3;
-                                if( ( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentMark )
+                                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                                 {
                                     message += msgLine5;
                                 }
-                                if( !( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                                if( !targetForm.Jcon.PreDataSet.IsPresentSequential )
                                 {
                                     message += msgLine4;
                                 }
@@ -141,8 +141,8 @@ namespace JupiterWin
                         }
 
                         if( Aswan.Querry.SelectIndex(
-                            ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                            ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME + "_mark=" + ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark ).Rows.Count >= 1 )
+                            targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                            targetForm.Jcon.IniParameter.DATATABLE_NAME + "_mark=" + targetForm.Jcon.PreDataSet.IsPresentMark ).Rows.Count >= 1 )
                         {
                             if( DialogResult.Yes == MessageBox.Show(
                             message,
@@ -151,11 +151,11 @@ namespace JupiterWin
                             MessageBoxIcon.Question,
                             MessageBoxDefaultButton.Button1 ) )
                             {
-                                if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                                if( !targetForm.Jcon.PreDataSet.IsPresentSequential )
                                 {
                                     this.mi_random_Click();
                                 }
-                                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                                 {
                                     this.mi_markedRecords_Click();
                                 }
@@ -181,7 +181,7 @@ namespace JupiterWin
                     return;
                 }
 
-                if( targetForm.LL_Open.Text == ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).AUTOSLIDE_TEXT )
+                if( targetForm.LL_Open.Text == targetForm.Jcon.IniParameter.AUTOSLIDE_TEXT )
                 {
                     #region
                     if( !targetForm.Jcon.CurRecord.CurrentRowTable.IsCurrentColumnEof )
@@ -195,7 +195,7 @@ namespace JupiterWin
                 #region
                 if( targetForm.Jcon.CurRecord.CurrentRowTable.IsCurrentColumnEof )
                 {
-                    if( targetForm.LL_Open.Text == ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).AUTOSLIDE_TEXT )
+                    if( targetForm.LL_Open.Text == targetForm.Jcon.IniParameter.AUTOSLIDE_TEXT )
                     {
                         if( currentId == 0 )
                         {
@@ -204,7 +204,7 @@ namespace JupiterWin
                         }
                         message = "先頭へ移動しますか?\r\n\r\n";
                     }
-                    if( targetForm.LL_Open.Text == ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).CLOSE_TEXT )
+                    if( targetForm.LL_Open.Text == targetForm.Jcon.IniParameter.CLOSE_TEXT )
                     {
                         if( currentId == 0 )
                         {
@@ -216,8 +216,8 @@ namespace JupiterWin
 
                     if( !message.Equals( string.Empty ) )
                     {
-                        if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential &&
-                            !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark &&
+                        if( targetForm.Jcon.PreDataSet.IsPresentSequential &&
+                            !targetForm.Jcon.PreDataSet.IsPresentMark &&
                             targetForm.Jcon.CurRecord.CanInsert )
                         {
                             message += msgLine2;
@@ -225,15 +225,15 @@ namespace JupiterWin
 
                         if( !message.Equals( string.Empty ) )
                         {
-                            if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential ||
-                                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                            if( !targetForm.Jcon.PreDataSet.IsPresentSequential ||
+                                targetForm.Jcon.PreDataSet.IsPresentMark )
                             {
                                 message += msgLine3;
-                                if( ( ( PresentDataSetMaster ) targetForm.Jcon.PreDataSet ).IsPresentMark )
+                                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                                 {
                                     message += msgLine5;
                                 }
-                                if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                                if( !targetForm.Jcon.PreDataSet.IsPresentSequential )
                                 {
                                     message += msgLine4;
                                 }
@@ -243,8 +243,8 @@ namespace JupiterWin
                         }
 
                         if( !message.Equals( string.Empty ) && Aswan.Querry.SelectIndex(
-                            ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                            ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME + "_mark=" + ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark ).Rows.Count >= 1 )
+                            targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                            targetForm.Jcon.IniParameter.DATATABLE_NAME + "_mark=" + targetForm.Jcon.PreDataSet.IsPresentMark ).Rows.Count >= 1 )
                         {
                             if( DialogResult.Yes == MessageBox.Show(
                                 message,
@@ -253,11 +253,11 @@ namespace JupiterWin
                                 MessageBoxIcon.Question,
                                 MessageBoxDefaultButton.Button1 ) )
                             {
-                                if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                                if( !targetForm.Jcon.PreDataSet.IsPresentSequential )
                                 {
                                     this.mi_random_Click();
                                 }
-                                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                                 {
                                     this.mi_markedRecords_Click();
                                 }
@@ -269,19 +269,19 @@ namespace JupiterWin
                 }
                 #endregion
                 #region
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden.Equals( "up" ) )
+                if( targetForm.Jcon.PreDataSet.PresentHidden.Equals( "up" ) )
                 {
                     if( targetForm.tx_PresentSubject.BackColor == targetForm.tx_PresentSubject.ForeColor )
                     {
                         targetForm.lb_SubjectTag.Visible = true;
                         targetForm.lb_BodyTag.Visible = true;
                         targetForm.tx_PresentSubject.Text = targetForm.Jcon.CurRecord.OriginalSubject.Replace( "\n", "\r\n" );
-                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
+                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectBackColor );
                         if( targetForm.Jcon.CurRecord.PresentMark )
                         {
-                            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                         }
-                        targetForm.LL_Open.Text = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).CLOSE_TEXT;
+                        targetForm.LL_Open.Text = targetForm.Jcon.IniParameter.CLOSE_TEXT;
                     }
                     else
                     {
@@ -290,25 +290,25 @@ namespace JupiterWin
                         targetForm.tx_PresentSubject.BackColor = targetForm.tx_PresentSubject.ForeColor;
                         if( targetForm.Jcon.CurRecord.PresentMark )
                         {
-                            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                         }
-                        targetForm.LL_Open.Text = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).OPEN_TEXT;
+                        targetForm.LL_Open.Text = targetForm.Jcon.IniParameter.OPEN_TEXT;
                     }
                 }
 
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden.Equals( "down" ) )
+                if( targetForm.Jcon.PreDataSet.PresentHidden.Equals( "down" ) )
                 {
                     if( targetForm.tx_PresentBody.BackColor == targetForm.tx_PresentBody.ForeColor )
                     {
                         targetForm.lb_SubjectTag.Visible = true;
                         targetForm.lb_BodyTag.Visible = true;
                         targetForm.tx_PresentBody.Text = targetForm.Jcon.CurRecord.OriginalBody.Replace( "\n", "\r\n" );
-                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
+                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyBackColor );
                         if( targetForm.Jcon.CurRecord.PresentMark )
                         {
-                            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                         }
-                        targetForm.LL_Open.Text = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).CLOSE_TEXT;
+                        targetForm.LL_Open.Text = targetForm.Jcon.IniParameter.CLOSE_TEXT;
                     }
                     else
                     {
@@ -317,17 +317,17 @@ namespace JupiterWin
                         targetForm.tx_PresentBody.BackColor = targetForm.tx_PresentBody.ForeColor;
                         if( targetForm.Jcon.CurRecord.PresentMark )
                         {
-                            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                         }
-                        targetForm.LL_Open.Text = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).OPEN_TEXT;
+                        targetForm.LL_Open.Text = targetForm.Jcon.IniParameter.OPEN_TEXT;
                     }
                 }
 
                 if( targetForm.LL_Next.Enabled &&
-                    targetForm.LL_Open.Text == ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).CLOSE_TEXT &&
+                    targetForm.LL_Open.Text == targetForm.Jcon.IniParameter.CLOSE_TEXT &&
                     targetForm.Jcon.CurRecord.Id != 0 )
                 {
-                    targetForm.LL_Open.Text = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).AUTOSLIDE_TEXT;
+                    targetForm.LL_Open.Text = targetForm.Jcon.IniParameter.AUTOSLIDE_TEXT;
                 }
                 #endregion
                 #endregion
@@ -341,8 +341,8 @@ namespace JupiterWin
         /// </summary>
         public virtual void LL_Next_Click()
         {
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox &&
-                !targetForm.LL_Open.Text.Equals( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).AUTOSLIDE_TEXT ) )
+            if( targetForm.Jcon.PreDataSet.IsPresentSingleTextBox &&
+                !targetForm.LL_Open.Text.Equals( targetForm.Jcon.IniParameter.AUTOSLIDE_TEXT ) )
             {
                 targetForm.presen.RefreshControlSingle( true, false );
                 return;
@@ -382,11 +382,11 @@ namespace JupiterWin
             if( targetForm.Jcon.CurRecord.CurrentRowTable.IsCurrentColumnEof )
             {
                 message = string.Empty;
-                if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                if( !targetForm.Jcon.PreDataSet.IsPresentSequential )
                 {
                     message += "「" + targetForm.mi_random.Text + "」" + "OFF";
                 }
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                 {
                     message += "\r\n" + "「" + targetForm.mi_markedRecords.Text + "」" + "OFF";
                 }
@@ -407,14 +407,14 @@ namespace JupiterWin
             #endregion
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( targetForm.Jcon.CurRecord.CurrentRowTable.NextKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             targetForm.presen.RefreshInitial( false, false, false );
         }
@@ -480,11 +480,11 @@ namespace JupiterWin
                 return;
             }
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath.Equals( string.Empty ) )
+            if( targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
             {
                 this.ConfirmFileAsSave();
             }
-            if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath.Equals( string.Empty ) )
+            if( !targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
             {
                 this.ConfirmFileSave();
             }
@@ -545,8 +545,8 @@ namespace JupiterWin
             }
             else
             {
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId.Equals(
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).OriginalCurrentId ) )
+                if( targetForm.Jcon.PreDataSet.PresentCurrentId.Equals(
+                    targetForm.Jcon.PreDataSet.OriginalCurrentId ) )
                 {
                     return;
                 }
@@ -566,36 +566,32 @@ namespace JupiterWin
             {
                 return;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath.Equals( string.Empty ) )
+            if( targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
             {
                 return;
             }
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId = ( int )targetForm.Jcon.CurRecord.Id;
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId.Equals(
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).OriginalCurrentId ) )
+            targetForm.Jcon.PreDataSet.PresentCurrentId = ( int )targetForm.Jcon.CurRecord.Id;
+            if( targetForm.Jcon.PreDataSet.PresentCurrentId.Equals(
+                targetForm.Jcon.PreDataSet.OriginalCurrentId ) )
             {
                 return;
             }
 
             Controller.ParameterUpdate( targetForm.Jcon, false, true );
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet = ( DataSet )targetForm.DsBackup;
+            targetForm.Jcon.PreDataSet.CurrentDataSet = targetForm.DsBackup;
 
-            if( ( ( InitialParameterMaster )
-                targetForm.Jcon.IniParameter ).USE_ENCODE )
+            if( targetForm.Jcon.IniParameter.USE_ENCODE )
             {
                 JDataSet.WriteXml(
-                    ( ( PresentDataSetMaster )
-                        targetForm.Jcon.PreDataSet ).CurrentDataSet,
-                    ( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath ),
-                    ( ( InitialParameterMaster )
-                        targetForm.Jcon.IniParameter ).ENCODE_PASSWORD );
+                    targetForm.Jcon.PreDataSet.CurrentDataSet,
+                    targetForm.Jcon.PreDataSet.FilePath,
+                    targetForm.Jcon.IniParameter.ENCODE_PASSWORD );
             }
             else
             {
-                ( ( PresentDataSetMaster )
-                    targetForm.Jcon.PreDataSet ).CurrentDataSet.WriteXml(
-                        ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.WriteXml(
+                        targetForm.Jcon.PreDataSet.FilePath );
             }
         }
         #endregion
@@ -639,9 +635,9 @@ namespace JupiterWin
 
                 // 拡張子チェック デスクトップ対応
                 ext = System.IO.Path.GetExtension( openedFilePath );
-                if( string.Compare( ext, "." + ( ( InitialParameterMaster )this.targetForm.Jcon.IniParameter ).APPLICATION_EXTENSION, true ) == 0 )
+                if( string.Compare( ext, "." + this.targetForm.Jcon.IniParameter.APPLICATION_EXTENSION, true ) == 0 )
                 {
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).FilePath = openedFilePath;
+                    this.targetForm.Jcon.PreDataSet.FilePath = openedFilePath;
                 }
                 else if( string.Compare( ext, ".csv", true ) == 0 )
                 {
@@ -671,51 +667,51 @@ namespace JupiterWin
                     MessageBoxIcon.Hand,
                     MessageBoxDefaultButton.Button1 );
 
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath = string.Empty;
+                targetForm.Jcon.PreDataSet.FilePath = string.Empty;
                 this.mi_newFile_Click( false );
             }
             else                // ファイル存在チェック
             {
                 if( targetForm.IsSaveMessaging )
                 {
-                    targetForm.DsBackup = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet;
+                    targetForm.DsBackup = targetForm.Jcon.PreDataSet.CurrentDataSet;
                 }
 
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ].Rows.Count == 0 &&
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ].Rows.Count > 0 )
+                if( targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ].Rows.Count == 0 &&
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ].Rows.Count > 0 )
                 {
                     if( targetForm.Jcon.CurRecord.Id == 0 )
                     {
-                        string datatableNamePlus = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME;
-                        ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId =
-                            Convert.ToInt32( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ datatableNamePlus ].Rows[ 0 ][ datatableNamePlus + "_id" ] );
+                        string datatableNamePlus = targetForm.Jcon.IniParameter.DATATABLE_NAME;
+                        targetForm.Jcon.PreDataSet.PresentCurrentId =
+                            Convert.ToInt32( targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ datatableNamePlus ].Rows[ 0 ][ datatableNamePlus + "_id" ] );
                     }
                     this.mi_getDefault_Click( false );
                 }
 
-                Int64 currentId = Convert.ToInt64( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId );
+                Int64 currentId = Convert.ToInt64( targetForm.Jcon.PreDataSet.PresentCurrentId );
                 if( currentId == 0 ||
                     currentId > Int32.MaxValue ||
                     currentId < Int32.MinValue )
                 {
                     CurrentRow curRow = new CurrentRow(
-                        ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                        targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
                     currentId = Convert.ToInt64( curRow.BofKeyColumnValue );
                 }
 
                 targetForm.Jcon.CurRecord = new CurrentRecord(
-                    ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                    ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                     currentId,
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                    targetForm.Jcon.PreDataSet.FileSize,
                     targetForm.Jcon,
                     targetForm.IsSaveMessaging,
                     false,
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
 
-                this.targetForm.AConfig.OpenPathHistory = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
+                this.targetForm.AConfig.OpenPathHistory = targetForm.Jcon.PreDataSet.FilePath;
                 Cursor.Current = Cursors.Default;
                 Presen.subjectResizeCount = 0;
                 this.targetForm.presen.ResizeForm();
@@ -758,40 +754,40 @@ namespace JupiterWin
             ( ( InitialParameterMaster )this.targetForm.Jcon.IniParameter ).Max_Records = limitRecords;
 
             targetForm.ErrorPramInitialize();
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet = CreateDataSet.Create( targetForm.Jcon, true );
+            targetForm.Jcon.PreDataSet.CurrentDataSet = CreateDataSet.Create( targetForm.Jcon, true );
 
             Controller.GetIndexTable( targetForm.Jcon, false );
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 0,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             this.targetForm.Jcon.FindRecord = this.targetForm.Jcon.CurRecord;
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormHeight = 0;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormWidth = 0;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectHeight = 0;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectWidth = 0;
+            targetForm.Jcon.PreDataSet.PresentFormHeight = 0;
+            targetForm.Jcon.PreDataSet.PresentFormWidth = 0;
+            targetForm.Jcon.PreDataSet.PresentSubjectHeight = 0;
+            targetForm.Jcon.PreDataSet.PresentSubjectWidth = 0;
 
             Presen.subjectResizeCount = 0;
             this.targetForm.presen.ResizeForm();
             this.targetForm.presen.RefreshInitial( true, true, true );
 
-            if( !targetForm.tx_PresentSubject.Font.Name.Equals( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_FONT_NAME ) )
+            if( !targetForm.tx_PresentSubject.Font.Name.Equals( targetForm.Jcon.IniParameter.DEF_SUBJECT_FONT_NAME ) )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).OriginalSubjectFontName = targetForm.tx_PresentSubject.Font.Name;
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontName = targetForm.tx_PresentSubject.Font.Name;
+                targetForm.Jcon.PreDataSet.OriginalSubjectFontName = targetForm.tx_PresentSubject.Font.Name;
+                targetForm.Jcon.PreDataSet.PresentSubjectFontName = targetForm.tx_PresentSubject.Font.Name;
             }
-            if( !targetForm.tx_PresentBody.Font.Name.Equals( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_FONT_NAME ) )
+            if( !targetForm.tx_PresentBody.Font.Name.Equals( targetForm.Jcon.IniParameter.DEF_BODY_FONT_NAME ) )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).OriginalBodyFontName = targetForm.tx_PresentBody.Font.Name;
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontName = targetForm.tx_PresentBody.Font.Name;
+                targetForm.Jcon.PreDataSet.OriginalBodyFontName = targetForm.tx_PresentBody.Font.Name;
+                targetForm.Jcon.PreDataSet.PresentBodyFontName = targetForm.tx_PresentBody.Font.Name;
             }
             targetForm.HasDataChanges = false;
         }
@@ -809,30 +805,29 @@ namespace JupiterWin
                 return;
             }
             #region 新規編集→FilePathが未入力「上書き保存」→「名前を付けて保存」に移行
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath.Equals( string.Empty ) )
+            if( targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
             {
                 this.mi_saveAsFile_Click();
                 return;
             }
             #endregion
-            if( File.Exists( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath ) )
+            if( File.Exists( targetForm.Jcon.PreDataSet.FilePath ) )
             {
                 Controller.ParameterUpdate( targetForm.Jcon, false, true );
 
                 try
                 {
-                    if( ( ( InitialParameterMaster )
-                        targetForm.Jcon.IniParameter ).USE_ENCODE )
+                    if( targetForm.Jcon.IniParameter.USE_ENCODE )
                     {
                         JDataSet.WriteXml(
-                            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet,
-                            ( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath ),
-                            ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).ENCODE_PASSWORD );
+                            targetForm.Jcon.PreDataSet.CurrentDataSet,
+                            targetForm.Jcon.PreDataSet.FilePath,
+                            targetForm.Jcon.IniParameter.ENCODE_PASSWORD );
                     }
                     else
                     {
-                        ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.WriteXml(
-                            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath );
+                        targetForm.Jcon.PreDataSet.CurrentDataSet.WriteXml(
+                            targetForm.Jcon.PreDataSet.FilePath );
                     }
                 }
                 catch( System.UnauthorizedAccessException )
@@ -855,7 +850,7 @@ namespace JupiterWin
             else
             {
                 MessageBox.Show(
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath + " がありません。ファイルは保存されませんでした。",
+                    targetForm.Jcon.PreDataSet.FilePath + " がありません。ファイルは保存されませんでした。",
                     targetForm.FormTitle,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Hand,
@@ -864,7 +859,7 @@ namespace JupiterWin
             }
 
 
-            this.targetForm.AConfig.SavePathHistory = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
+            this.targetForm.AConfig.SavePathHistory = targetForm.Jcon.PreDataSet.FilePath;
             this.targetForm.presen.RefreshInitial( false, false, false );
 
             targetForm.HasDataChanges = false;
@@ -895,7 +890,7 @@ namespace JupiterWin
                     targetForm.AConfig.SavePathHistory,
                     targetForm.XMLPathFilter,
                     ref savedFilePath,
-                    "." + ( ( InitialParameterMaster )this.targetForm.Jcon.IniParameter ).APPLICATION_EXTENSION ) )
+                    "." + this.targetForm.Jcon.IniParameter.APPLICATION_EXTENSION ) )
             {
                 MessageBox.Show(
                     "ファイルは保存されませんでした。",
@@ -905,38 +900,37 @@ namespace JupiterWin
                     MessageBoxDefaultButton.Button1 );
                 return;
             }
-            string previousFilePath = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath = savedFilePath;
+            string previousFilePath = targetForm.Jcon.PreDataSet.FilePath;
+            targetForm.Jcon.PreDataSet.FilePath = savedFilePath;
 
             Cursor.Current = Cursors.WaitCursor;
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormHeight = presentFormHeight;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormWidth = presentFormWidth;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectHeight = presentSubjectHeight;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectWidth = presentSubjectWidth;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyHeight = presentBodyHeight;
+            targetForm.Jcon.PreDataSet.PresentFormHeight = presentFormHeight;
+            targetForm.Jcon.PreDataSet.PresentFormWidth = presentFormWidth;
+            targetForm.Jcon.PreDataSet.PresentSubjectHeight = presentSubjectHeight;
+            targetForm.Jcon.PreDataSet.PresentSubjectWidth = presentSubjectWidth;
+            targetForm.Jcon.PreDataSet.PresentBodyHeight = presentBodyHeight;
 
             Controller.ParameterUpdate( targetForm.Jcon, false, true );
 
             try
             {
-                if( ( ( InitialParameterMaster )
-                    targetForm.Jcon.IniParameter ).USE_ENCODE )
+                if( targetForm.Jcon.IniParameter.USE_ENCODE )
                 {
                     JDataSet.WriteXml(
-                        ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet,
-                        ( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath ),
-                        ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).ENCODE_PASSWORD );
+                        targetForm.Jcon.PreDataSet.CurrentDataSet,
+                        targetForm.Jcon.PreDataSet.FilePath,
+                        targetForm.Jcon.IniParameter.ENCODE_PASSWORD );
                 }
                 else
                 {
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.WriteXml(
-                        ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath );
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.WriteXml(
+                        targetForm.Jcon.PreDataSet.FilePath );
                 }
             }
             catch( System.UnauthorizedAccessException )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath = previousFilePath;
+                targetForm.Jcon.PreDataSet.FilePath = previousFilePath;
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show(
                     "保存権限がありません。ファイル｜プロパティー｜セキュリティー｜でユーザー[everyone]を追加して、フルアクセス件をPCにて付与してください。",
@@ -952,7 +946,7 @@ namespace JupiterWin
                 throw e;
             }
 
-            this.targetForm.AConfig.SavePathHistory = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
+            this.targetForm.AConfig.SavePathHistory = targetForm.Jcon.PreDataSet.FilePath;
             string errorString = Controller.ReLoad( this.targetForm.Jcon );
             if( !errorString.Equals( string.Empty ) )
             {
@@ -966,28 +960,28 @@ namespace JupiterWin
                 return;
             }
 
-            Int64 currentId = Convert.ToInt64( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentCurrentId );
+            Int64 currentId = Convert.ToInt64( targetForm.Jcon.PreDataSet.PresentCurrentId );
             if( currentId == 0 ||
                 currentId > Int32.MaxValue ||
                 currentId < Int32.MinValue )
             {
                 CurrentRow curRow = new CurrentRow(
-                    ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
                 currentId = Convert.ToInt64( curRow.BofKeyColumnValue );
             }
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                  currentId,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                 targetForm.Jcon.PreDataSet.FileSize,
                  targetForm.Jcon,
                  targetForm.IsSaveMessaging,
                  false,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                 targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
-            this.targetForm.AConfig.OpenPathHistory = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath;
+            this.targetForm.AConfig.OpenPathHistory = targetForm.Jcon.PreDataSet.FilePath;
             this.targetForm.presen.ResizeForm();
 
             this.targetForm.presen.RefreshInitial( true, true, true );
@@ -1013,8 +1007,8 @@ namespace JupiterWin
             targetForm.presen.RefreshInitial( false, false, true );
             targetForm.lb_SubjectTag.Visible = true;
             targetForm.lb_BodyTag.Visible = true;
-            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
-            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
+            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectBackColor );
+            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyBackColor );
             targetForm.HasDataChanges = true;
         }
 
@@ -1030,14 +1024,14 @@ namespace JupiterWin
 
             Cursor.Current = Cursors.WaitCursor;
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 0,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
@@ -1105,17 +1099,17 @@ namespace JupiterWin
             Cursor.Current = Cursors.WaitCursor;
 
             CurrentRow curRow = new CurrentRow(
-                             ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                             targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, false );
@@ -1156,20 +1150,20 @@ namespace JupiterWin
             }
 
             Cursor.Current = Cursors.WaitCursor;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark = targetForm.mi_markedRecords.Checked;
+            targetForm.Jcon.PreDataSet.IsPresentMark = targetForm.mi_markedRecords.Checked;
 
             CurrentRow curRow = new CurrentRow(
-                             ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                             targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.EofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, false );
@@ -1225,21 +1219,21 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark = false;
+            targetForm.Jcon.PreDataSet.IsPresentMark = false;
             Controller.GetIndexTable( targetForm.Jcon, false );
 
             CurrentRow curRow = new CurrentRow(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
@@ -1257,21 +1251,21 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark = true;
+            targetForm.Jcon.PreDataSet.IsPresentMark = true;
             Controller.GetIndexTable( targetForm.Jcon, false );
 
             CurrentRow curRow = new CurrentRow(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
@@ -1286,21 +1280,21 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential = true;
+            targetForm.Jcon.PreDataSet.IsPresentSequential = true;
             Controller.GetIndexTable( targetForm.Jcon, false );
 
             CurrentRow curRow = new CurrentRow(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
@@ -1315,21 +1309,21 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential = false;
+            targetForm.Jcon.PreDataSet.IsPresentSequential = false;
             Controller.GetIndexTable( targetForm.Jcon, false );
 
             CurrentRow curRow = new CurrentRow(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             this.targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
@@ -1344,8 +1338,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize1_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 8;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 8;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 8;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 8;
             this.FontBinder();
         }
 
@@ -1354,8 +1348,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize2_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 9;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 9;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 9;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 9;
             this.FontBinder();
         }
 
@@ -1364,8 +1358,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize3_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 10;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 10;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 10;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 10;
             this.FontBinder();
         }
 
@@ -1374,8 +1368,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize4_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 11;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 11;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 11;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 11;
             this.FontBinder();
         }
 
@@ -1384,8 +1378,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize5_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 12;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 12;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 12;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 12;
             this.FontBinder();
         }
 
@@ -1394,8 +1388,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize6_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 13;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 13;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 13;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 13;
             this.FontBinder();
         }
 
@@ -1404,8 +1398,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize7_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 14;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 14;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 14;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 14;
             this.FontBinder();
         }
 
@@ -1414,8 +1408,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize8_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 15;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 15;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 15;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 15;
             this.FontBinder();
         }
         /// <summary>
@@ -1423,8 +1417,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize9_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 16;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 16;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 16;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 16;
             this.FontBinder();
         }
 
@@ -1433,8 +1427,8 @@ namespace JupiterWin
         /// </summary>
         public void mi_fontSize10_Click()
         {
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = 17;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = 17;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = 17;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = 17;
             this.FontBinder();
         }
         #endregion
@@ -1456,9 +1450,9 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox = true;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden = "down";
-            targetForm.Jcon.IniParameter.IsHidden = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden;
+            targetForm.Jcon.PreDataSet.IsPresentSingleTextBox = true;
+            targetForm.Jcon.PreDataSet.PresentHidden = "down";
+            targetForm.Jcon.IniParameter.IsHidden = targetForm.Jcon.PreDataSet.PresentHidden;
             targetForm.presen.ResizeForm();
             this.targetForm.presen.RefreshInitial( true, false, true );
         }
@@ -1474,9 +1468,9 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox = false;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden = "up";
-            targetForm.Jcon.IniParameter.IsHidden = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden;
+            targetForm.Jcon.PreDataSet.IsPresentSingleTextBox = false;
+            targetForm.Jcon.PreDataSet.PresentHidden = "up";
+            targetForm.Jcon.IniParameter.IsHidden = targetForm.Jcon.PreDataSet.PresentHidden;
             targetForm.presen.ResizeForm();
             this.targetForm.presen.RefreshInitial( true, false, true );
         }
@@ -1492,9 +1486,9 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox = false;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden = "down";
-            targetForm.Jcon.IniParameter.IsHidden = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden;
+            targetForm.Jcon.PreDataSet.IsPresentSingleTextBox = false;
+            targetForm.Jcon.PreDataSet.PresentHidden = "down";
+            targetForm.Jcon.IniParameter.IsHidden = targetForm.Jcon.PreDataSet.PresentHidden;
             targetForm.presen.ResizeForm();
             this.targetForm.presen.RefreshInitial( true, false, true );
         }
@@ -1510,9 +1504,9 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox = false;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden = "nothing";
-            targetForm.Jcon.IniParameter.IsHidden = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden;
+            targetForm.Jcon.PreDataSet.IsPresentSingleTextBox = false;
+            targetForm.Jcon.PreDataSet.PresentHidden = "nothing";
+            targetForm.Jcon.IniParameter.IsHidden = targetForm.Jcon.PreDataSet.PresentHidden;
             targetForm.presen.ResizeForm();
             this.targetForm.presen.RefreshInitial( true, false, true );
         }
@@ -1528,21 +1522,21 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly = true;
+            targetForm.Jcon.PreDataSet.IsPresentReadOnly = true;
             if( targetForm.mi_readOnly.Checked )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly = false;
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly = false;
             }
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                    ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                    ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                    targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                     Convert.ToInt64( targetForm.Jcon.CurRecord.CurrentRowTable.CurrentkeyColumnValue ),
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                    targetForm.Jcon.PreDataSet.FileSize,
                     targetForm.Jcon,
                     targetForm.IsSaveMessaging,
                     false,
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             this.targetForm.presen.RefreshInitial( true, false, true );
         }
@@ -1558,10 +1552,10 @@ namespace JupiterWin
             {
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentOrikaesi = true;
+            targetForm.Jcon.PreDataSet.IsPresentOrikaesi = true;
             if( targetForm.mi_orikaesi.Checked )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentOrikaesi = false;
+                targetForm.Jcon.PreDataSet.IsPresentOrikaesi = false;
             }
 
             this.targetForm.presen.RefreshInitial( true, false, true );
@@ -1612,52 +1606,52 @@ namespace JupiterWin
                 return;
             }
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectHeight = 0;
+            targetForm.Jcon.PreDataSet.PresentSubjectHeight = 0;
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_FONT_NAME;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_FONT_SIZE;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontBold = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_IS_BOLD;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontItalic = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_IS_ITALIC;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontStrikeout = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_IS_STRIKEOUT;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontUnderline = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_IS_UNDERLINE;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontColor = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_FONT_COLOR;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_SUBJECT_BACK_COLOR;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontName = targetForm.Jcon.IniParameter.DEF_SUBJECT_FONT_NAME;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontSize = targetForm.Jcon.IniParameter.DEF_SUBJECT_FONT_SIZE;
+            targetForm.Jcon.PreDataSet.IsPresentSubjectFontBold = targetForm.Jcon.IniParameter.DEF_SUBJECT_IS_BOLD;
+            targetForm.Jcon.PreDataSet.IsPresentSubjectFontItalic = targetForm.Jcon.IniParameter.DEF_SUBJECT_IS_ITALIC;
+            targetForm.Jcon.PreDataSet.IsPresentSubjectFontStrikeout = targetForm.Jcon.IniParameter.DEF_SUBJECT_IS_STRIKEOUT;
+            targetForm.Jcon.PreDataSet.IsPresentSubjectFontUnderline = targetForm.Jcon.IniParameter.DEF_SUBJECT_IS_UNDERLINE;
+            targetForm.Jcon.PreDataSet.PresentSubjectFontColor = targetForm.Jcon.IniParameter.DEF_SUBJECT_FONT_COLOR;
+            targetForm.Jcon.PreDataSet.PresentSubjectBackColor = targetForm.Jcon.IniParameter.DEF_SUBJECT_BACK_COLOR;
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_FONT_NAME;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_FONT_SIZE;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontBold = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_IS_BOLD;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontItalic = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_IS_ITALIC;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontStrikeout = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_IS_STRIKEOUT;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontUnderline = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_IS_UNDERLINE;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontColor = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_FONT_COLOR;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_BODY_BACK_COLOR;
+            targetForm.Jcon.PreDataSet.PresentBodyFontName = targetForm.Jcon.IniParameter.DEF_BODY_FONT_NAME;
+            targetForm.Jcon.PreDataSet.PresentBodyFontSize = targetForm.Jcon.IniParameter.DEF_BODY_FONT_SIZE;
+            targetForm.Jcon.PreDataSet.IsPresentBodyFontBold = targetForm.Jcon.IniParameter.DEF_BODY_IS_BOLD;
+            targetForm.Jcon.PreDataSet.IsPresentBodyFontItalic = targetForm.Jcon.IniParameter.DEF_BODY_IS_ITALIC;
+            targetForm.Jcon.PreDataSet.IsPresentBodyFontStrikeout = targetForm.Jcon.IniParameter.DEF_BODY_IS_STRIKEOUT;
+            targetForm.Jcon.PreDataSet.IsPresentBodyFontUnderline = targetForm.Jcon.IniParameter.DEF_BODY_IS_UNDERLINE;
+            targetForm.Jcon.PreDataSet.PresentBodyFontColor = targetForm.Jcon.IniParameter.DEF_BODY_FONT_COLOR;
+            targetForm.Jcon.PreDataSet.PresentBodyBackColor = targetForm.Jcon.IniParameter.DEF_BODY_BACK_COLOR;
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_IS_SINGLE_TEXTBOX;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HIDDEN;
-            targetForm.Jcon.IniParameter.IsHidden = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentHidden;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentOrikaesi = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_IS_ORIKAESI;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentHeaderIndexSelect = false;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSelectedHeaderString = string.Empty;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentKeywordSelect = false;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSelectedKeywordString = string.Empty;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).IS_MARK;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSequential = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).IS_SEQUENTIAL;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_IS_READONLY;
+            targetForm.Jcon.PreDataSet.IsPresentSingleTextBox = targetForm.Jcon.IniParameter.DEF_IS_SINGLE_TEXTBOX;
+            targetForm.Jcon.PreDataSet.PresentHidden = targetForm.Jcon.IniParameter.HIDDEN;
+            targetForm.Jcon.IniParameter.IsHidden = targetForm.Jcon.PreDataSet.PresentHidden;
+            targetForm.Jcon.PreDataSet.IsPresentOrikaesi = targetForm.Jcon.IniParameter.DEF_IS_ORIKAESI;
+            targetForm.Jcon.PreDataSet.IsPresentHeaderIndexSelect = false;
+            targetForm.Jcon.PreDataSet.PresentSelectedHeaderString = string.Empty;
+            targetForm.Jcon.PreDataSet.IsPresentKeywordSelect = false;
+            targetForm.Jcon.PreDataSet.PresentSelectedKeywordString = string.Empty;
+            targetForm.Jcon.PreDataSet.IsPresentMark = targetForm.Jcon.IniParameter.IS_MARK;
+            targetForm.Jcon.PreDataSet.IsPresentSequential = targetForm.Jcon.IniParameter.IS_SEQUENTIAL;
+            targetForm.Jcon.PreDataSet.IsPresentReadOnly = targetForm.Jcon.IniParameter.DEF_IS_READONLY;
             if( targetForm.IsFreeProduct )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly = true;
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly = true;
             }
 
             Controller.GetIndexTable( targetForm.Jcon, false );
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( targetForm.Jcon.CurRecord.CurrentRowTable.CurrentkeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             if( Cursor.Current != null )
             {
@@ -1721,7 +1715,7 @@ namespace JupiterWin
             message += "\r\n" + "[製品]" + targetForm.ProductName;
             message += "\r\n" + "[製品Version]" + targetForm.ProductVersion;
             message += "\r\n" + "[ファイルフォーマット]" + Convert.ToString( CreateDataSet.LatestFormatVersion );
-            message += "\r\n" + "[著作権]" + "\r\n" + ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).COPYLIGHT;
+            message += "\r\n" + "[著作権]" + "\r\n" + targetForm.Jcon.IniParameter.COPYLIGHT;
 
             MessageBox.Show(
                 message,
@@ -1743,17 +1737,17 @@ namespace JupiterWin
                 return;
             }
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox )
+            if( targetForm.Jcon.PreDataSet.IsPresentSingleTextBox )
             {
                 if( targetForm.Jcon.CurRecord.PresentMark )
                 {
-                    targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
-                    targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                    targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
+                    targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                 }
                 else
                 {
-                    targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
-                    targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
+                    targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectBackColor );
+                    targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyBackColor );
                 }
             }
             else
@@ -1762,22 +1756,22 @@ namespace JupiterWin
                 {
                     if( targetForm.tx_PresentSubject.BackColor != targetForm.tx_PresentSubject.ForeColor )
                     {
-                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                     }
                     if( targetForm.tx_PresentBody.BackColor != targetForm.tx_PresentBody.ForeColor )
                     {
-                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DEF_MARKED_COLOR2 );
+                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.IniParameter.DEF_MARKED_COLOR2 );
                     }
                 }
                 else
                 {
                     if( targetForm.tx_PresentSubject.BackColor != targetForm.tx_PresentSubject.ForeColor )
                     {
-                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
+                        targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectBackColor );
                     }
                     if( targetForm.tx_PresentBody.BackColor != targetForm.tx_PresentBody.ForeColor )
                     {
-                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
+                        targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyBackColor );
                     }
                 }
             }
@@ -1789,23 +1783,23 @@ namespace JupiterWin
             }
             else
             {
-                if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                if( !targetForm.Jcon.PreDataSet.IsPresentMark )
                 {
                     targetForm.mi_markedRecords.Enabled = false;
                 }
             }
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+            if( targetForm.Jcon.PreDataSet.IsPresentMark )
             {
                 targetForm.mi_random.Enabled = true;
-                if( markedCount < 2 && ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSequential )
+                if( markedCount < 2 && this.targetForm.Jcon.PreDataSet.IsPresentSequential )
                 {
                     targetForm.mi_random.Enabled = false;
                 }
             }
 
             if( markedCount == 0 &&
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                targetForm.Jcon.PreDataSet.IsPresentMark )
             {
                 string message = string.Empty;
                 string msgStr1 = "すべてのマークが解除されました！" + "\r\n\r\n";
@@ -1892,12 +1886,12 @@ namespace JupiterWin
             {
                 targetForm.tx_dummy.Focus();
                 if( targetForm.tx_PresentSubject.BackColor == targetForm.tx_PresentSubject.ForeColor &&
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly )
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly )
                 {
                     targetForm.tx_PresentSubject.Text = targetForm.Jcon.CurRecord.OriginalSubject;
                 }
                 if( targetForm.tx_PresentBody.BackColor == targetForm.tx_PresentBody.ForeColor &&
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly )
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly )
                 {
                     targetForm.tx_PresentBody.Text = targetForm.Jcon.CurRecord.OriginalBody;
                 }
@@ -1905,13 +1899,13 @@ namespace JupiterWin
                 this.LL_Open_Click();
                 return;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly &&
+            if( targetForm.Jcon.PreDataSet.IsPresentReadOnly &&
                 targetForm.tx_PresentSubject.Focused )
             {
                 targetForm.tx_dummy.Focus();
                 return;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly &&
+            if( targetForm.Jcon.PreDataSet.IsPresentReadOnly &&
                 targetForm.tx_PresentBody.Focused )
             {
                 targetForm.tx_dummy.Focus();
@@ -1944,7 +1938,7 @@ namespace JupiterWin
             bool Ok = true;
             string errorString = string.Empty;
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly ) //以前の状態を引き継ぐ
+            if( targetForm.Jcon.PreDataSet.IsPresentReadOnly ) //以前の状態を引き継ぐ
             {
                 targetForm.Jcon.CurRecord.PresentMark = targetForm.cb_PresentMark.Checked;
                 if( !targetForm.Jcon.CurRecord.PresentMark.Equals(
@@ -1955,7 +1949,7 @@ namespace JupiterWin
                     this.targetForm.Jcon,
                     targetForm.IsSaveMessaging,
                     false,
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly );
                 }
             }
             else
@@ -1968,7 +1962,7 @@ namespace JupiterWin
                     this.targetForm.Jcon,
                     targetForm.IsSaveMessaging,
                     false,
-                    ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                    targetForm.Jcon.PreDataSet.IsPresentReadOnly );
                     }
                 }
 
@@ -2045,11 +2039,11 @@ namespace JupiterWin
         {
             string errorString;
             if( !targetForm.tx_PresentSubject.Font.Name.Equals(
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontName ) ||
+                targetForm.Jcon.PreDataSet.PresentSubjectFontName ) ||
                 !targetForm.tx_PresentBody.Font.Name.Equals(
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontName ) )
+                targetForm.Jcon.PreDataSet.PresentBodyFontName ) )
             {
-                errorString = "このファイルで設定されている\r\nフォント\r\n" + "「" + ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontName;
+                errorString = "このファイルで設定されている\r\nフォント\r\n" + "「" + targetForm.Jcon.PreDataSet.PresentSubjectFontName;
                 errorString += "」\r\nが見つかりませんでしたので、" +
                     "\r\n「" + targetForm.tx_PresentSubject.Font.Name;
                 errorString += "」\r\nが使用されています。" +
@@ -2104,63 +2098,63 @@ namespace JupiterWin
                 Size = ( int )dlg.Font.Size;
                 if( isSubject )
                 {
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentSubjectFontName = fontName;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentSubjectFontSize = Size;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontBold = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontItalic = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontStrikeout = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontUnderline = false;
+                    this.targetForm.Jcon.PreDataSet.PresentSubjectFontName = fontName;
+                    this.targetForm.Jcon.PreDataSet.PresentSubjectFontSize = Size;
+                    this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontBold = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontItalic = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontStrikeout = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontUnderline = false;
                     if( fontStyle.IndexOf( FontStyle.Bold.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontBold = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontBold = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Italic.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontItalic = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontItalic = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Strikeout.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontStrikeout = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontStrikeout = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Underline.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentSubjectFontUnderline = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentSubjectFontUnderline = true;
                     }
                     if( !targetForm.IsPda )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentSubjectFontColor = dlg.Color.ToArgb();
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentPdaSubjectFontColor = dlg.Color.ToArgb();
+                        this.targetForm.Jcon.PreDataSet.PresentSubjectFontColor = dlg.Color.ToArgb();
+                        this.targetForm.Jcon.PreDataSet.PresentPdaSubjectFontColor = dlg.Color.ToArgb();
                     }
                 }
 
                 if( isBody )
                 {
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentBodyFontName = fontName;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentBodyFontSize = Size;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontBold = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontItalic = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontStrikeout = false;
-                    ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontUnderline = false;
+                    this.targetForm.Jcon.PreDataSet.PresentBodyFontName = fontName;
+                    this.targetForm.Jcon.PreDataSet.PresentBodyFontSize = Size;
+                    this.targetForm.Jcon.PreDataSet.IsPresentBodyFontBold = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentBodyFontItalic = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentBodyFontStrikeout = false;
+                    this.targetForm.Jcon.PreDataSet.IsPresentBodyFontUnderline = false;
                     if( fontStyle.IndexOf( FontStyle.Bold.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontBold = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentBodyFontBold = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Italic.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontItalic = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentBodyFontItalic = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Strikeout.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontStrikeout = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentBodyFontStrikeout = true;
                     }
                     if( fontStyle.IndexOf( FontStyle.Underline.ToString() ) > -1 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).IsPresentBodyFontUnderline = true;
+                        this.targetForm.Jcon.PreDataSet.IsPresentBodyFontUnderline = true;
                     }
                     if( !targetForm.IsPda )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentBodyFontColor = dlg.Color.ToArgb();
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).PresentPdaBodyFontColor = dlg.Color.ToArgb();
+                        this.targetForm.Jcon.PreDataSet.PresentBodyFontColor = dlg.Color.ToArgb();
+                        this.targetForm.Jcon.PreDataSet.PresentPdaBodyFontColor = dlg.Color.ToArgb();
                     }
                 }
                 this.FontBinder();
@@ -2175,46 +2169,46 @@ namespace JupiterWin
                 this.targetForm.mi_fontSize8.Checked = false;
                 this.targetForm.mi_fontSize9.Checked = false;
                 this.targetForm.mi_fontSize10.Checked = false;
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize ==
-                           ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize )
+                if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize ==
+                           targetForm.Jcon.PreDataSet.PresentBodyFontSize )
                 {
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 8 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 8 ) )
                     {
                         this.targetForm.mi_fontSize1.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 9 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 9 ) )
                     {
                         this.targetForm.mi_fontSize2.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 10 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 10 ) )
                     {
                         this.targetForm.mi_fontSize3.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 11 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 11 ) )
                     {
                         this.targetForm.mi_fontSize4.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 12 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 12 ) )
                     {
                         this.targetForm.mi_fontSize5.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 13 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 13 ) )
                     {
                         this.targetForm.mi_fontSize6.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 14 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 14 ) )
                     {
                         this.targetForm.mi_fontSize7.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 15 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 15 ) )
                     {
                         this.targetForm.mi_fontSize8.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 16 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 16 ) )
                     {
                         this.targetForm.mi_fontSize9.Checked = true;
                     }
-                    if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 17 ) )
+                    if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 17 ) )
                     {
                         this.targetForm.mi_fontSize10.Checked = true;
                     }
@@ -2232,20 +2226,20 @@ namespace JupiterWin
         protected void FontBinder()
         {
             targetForm.tx_PresentSubject.Font = ( System.Drawing.Font )Jupiter.Controller.SetFont(
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontName,
-                ( float )( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontBold,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontItalic,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontStrikeout,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSubjectFontUnderline );
+                targetForm.Jcon.PreDataSet.PresentSubjectFontName,
+                ( float )targetForm.Jcon.PreDataSet.PresentSubjectFontSize,
+                targetForm.Jcon.PreDataSet.IsPresentSubjectFontBold,
+                targetForm.Jcon.PreDataSet.IsPresentSubjectFontItalic,
+                targetForm.Jcon.PreDataSet.IsPresentSubjectFontStrikeout,
+                targetForm.Jcon.PreDataSet.IsPresentSubjectFontUnderline );
 
             targetForm.tx_PresentBody.Font = ( System.Drawing.Font )Jupiter.Controller.SetFont(
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontName,
-                 ( float )( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontSize,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontBold,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontItalic,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontStrikeout,
-                 ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentBodyFontUnderline );
+                 targetForm.Jcon.PreDataSet.PresentBodyFontName,
+                 ( float )targetForm.Jcon.PreDataSet.PresentBodyFontSize,
+                 targetForm.Jcon.PreDataSet.IsPresentBodyFontBold,
+                 targetForm.Jcon.PreDataSet.IsPresentBodyFontItalic,
+                 targetForm.Jcon.PreDataSet.IsPresentBodyFontStrikeout,
+                 targetForm.Jcon.PreDataSet.IsPresentBodyFontUnderline );
 
             targetForm.mi_fontSize1.Checked = false;
             targetForm.mi_fontSize2.Checked = false;
@@ -2257,53 +2251,53 @@ namespace JupiterWin
             targetForm.mi_fontSize8.Checked = false;
             targetForm.mi_fontSize9.Checked = false;
             targetForm.mi_fontSize10.Checked = false;
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 8 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 8 ) )
             {
                 this.targetForm.mi_fontSize1.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 9 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 9 ) )
             {
                 this.targetForm.mi_fontSize2.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 10 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 10 ) )
             {
                 this.targetForm.mi_fontSize3.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 11 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 11 ) )
             {
                 this.targetForm.mi_fontSize4.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 12 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 12 ) )
             {
                 this.targetForm.mi_fontSize5.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 13 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 13 ) )
             {
                 this.targetForm.mi_fontSize6.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 14 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 14 ) )
             {
                 this.targetForm.mi_fontSize7.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 15 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 15 ) )
             {
                 this.targetForm.mi_fontSize8.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 16 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 16 ) )
             {
                 this.targetForm.mi_fontSize9.Checked = true;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontSize.Equals( 17 ) )
+            if( targetForm.Jcon.PreDataSet.PresentSubjectFontSize.Equals( 17 ) )
             {
                 this.targetForm.mi_fontSize10.Checked = true;
             }
 
 
 
-            targetForm.tx_PresentSubject.ForeColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectFontColor );
-            targetForm.tx_PresentBody.ForeColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyFontColor );
-            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectBackColor );
-            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyBackColor );
+            targetForm.tx_PresentSubject.ForeColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectFontColor );
+            targetForm.tx_PresentBody.ForeColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyFontColor );
+            targetForm.tx_PresentSubject.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentSubjectBackColor );
+            targetForm.tx_PresentBody.BackColor = System.Drawing.Color.FromArgb( targetForm.Jcon.PreDataSet.PresentBodyBackColor );
             // MonoではFontを変えたTextBoxが1行の高さになるので、ペインを配置し直す
             targetForm.panel2.PerformLayout();
         }
@@ -2336,13 +2330,13 @@ namespace JupiterWin
 
             //formのサイズが変わるたびにformHeightが変動する。
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormHeight = targetForm.Height;
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentFormWidth = targetForm.Width;
-            if( !( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox )
+            targetForm.Jcon.PreDataSet.PresentFormHeight = targetForm.Height;
+            targetForm.Jcon.PreDataSet.PresentFormWidth = targetForm.Width;
+            if( !targetForm.Jcon.PreDataSet.IsPresentSingleTextBox )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectHeight = targetForm.tx_PresentSubject.Height;
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectWidth = targetForm.tx_PresentSubject.Width;
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentBodyHeight = targetForm.tx_PresentBody.Height;
+                targetForm.Jcon.PreDataSet.PresentSubjectHeight = targetForm.tx_PresentSubject.Height;
+                targetForm.Jcon.PreDataSet.PresentSubjectWidth = targetForm.tx_PresentSubject.Width;
+                targetForm.Jcon.PreDataSet.PresentBodyHeight = targetForm.tx_PresentBody.Height;
             }
 
             if( searchForm == null )
@@ -2368,12 +2362,12 @@ namespace JupiterWin
             {
                 return;
             }
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentSingleTextBox )
+            if( targetForm.Jcon.PreDataSet.IsPresentSingleTextBox )
             {
                 targetForm.presen.ResizeTextBox1();
                 return;
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).PresentSubjectHeight = 0;
+            targetForm.Jcon.PreDataSet.PresentSubjectHeight = 0;
             targetForm.presen.ResizeTextBox2();
         }
         #endregion
@@ -2434,9 +2428,7 @@ namespace JupiterWin
             object[] keys = new object[] { ( System.Convert.ToString( Id ) ) };
 
             DataTable table = Aswan.Querry.Find(
-                ( DataTable ) ((
-                PresentDataSetMaster )targetForm.Jcon.PreDataSet ).
-                CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ], keys );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ], keys );
 
             if( table.Rows.Count != 1 )
             {
@@ -2455,14 +2447,14 @@ namespace JupiterWin
             }
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ],
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Id,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             targetForm.presen.RefreshInitial( false, false, false );
         }
@@ -2911,9 +2903,9 @@ namespace JupiterWin
                            this.targetForm.AConfig.FileHistorys.TableName + "_FULL_PATH" ] );
 
                     string ext = System.IO.Path.GetExtension( openedFilePath );
-                    if( string.Compare( ext, "." + ( ( InitialParameterMaster )this.targetForm.Jcon.IniParameter ).APPLICATION_EXTENSION, true ) == 0 )
+                    if( string.Compare( ext, "." + this.targetForm.Jcon.IniParameter.APPLICATION_EXTENSION, true ) == 0 )
                     {
-                        ( ( PresentDataSetMaster )this.targetForm.Jcon.PreDataSet ).FilePath = openedFilePath;
+                        this.targetForm.Jcon.PreDataSet.FilePath = openedFilePath;
                         openFile( false );
                     }
                     else if( string.Compare( ext, ".csv", true ) == 0 )
@@ -3030,19 +3022,18 @@ namespace JupiterWin
                 }
                 Cursor.Current = Cursors.WaitCursor;
 
-                dt = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME ];
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentMark )
+                dt = targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ];
+                if( targetForm.Jcon.PreDataSet.IsPresentMark )
                 {
                     // マークしている問題だけ表示する場合
                     dt = Aswan.Querry.Select(
-                        ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )
-                                targetForm.Jcon.IniParameter ).DATATABLE_NAME ], ( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME + "_mark=true" ) );
+                        targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.DATATABLE_NAME ], targetForm.Jcon.IniParameter.DATATABLE_NAME + "_mark=true" );
                 }
 
                 FormatExchange formatExchange = new FormatExchange();
 
                 #region xmlの要素名に数字で始まらない禁則
-                string errorXml = formatExchange.HasXmlFieldError( ( DataTable )dt );
+                string errorXml = formatExchange.HasXmlFieldError( dt );
                 if( !errorXml.Equals( string.Empty ) )
                 {
                     Cursor.Current = Cursors.Default;
@@ -3086,15 +3077,15 @@ namespace JupiterWin
                     condition = ( ( MenuItem )this.targetForm.mi_exportCSVutf8 ).Text;
                 }
 
-                if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath.Equals( string.Empty ) )
+                if( targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
                 {
                     fileTitle = System.IO.Path.GetFileNameWithoutExtension( this.targetForm.Text );
                     initialDirectory = this.targetForm.AConfig.SavePathHistory;
                 }
                 else
                 {
-                    fileTitle = System.IO.Path.GetFileNameWithoutExtension( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath );
-                    initialDirectory = System.IO.Path.GetDirectoryName( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FilePath );
+                    fileTitle = System.IO.Path.GetFileNameWithoutExtension( targetForm.Jcon.PreDataSet.FilePath );
+                    initialDirectory = System.IO.Path.GetDirectoryName( targetForm.Jcon.PreDataSet.FilePath );
                 }
 
                 if( !this.targetForm.eventHandler.HasSaveFilePath(
@@ -3180,9 +3171,9 @@ namespace JupiterWin
         /// <param name="objectSender"></param>
         public void mi_moveHeaderIndex_Click( System.Windows.Forms.MenuItem objectSender )
         {
-            string datatableName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME;
-            string headerIndexDatatableName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HEADER_INDEX_DATATABLE_NAME;
-            DataTable headerIndexTable = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ headerIndexDatatableName ];
+            string datatableName = targetForm.Jcon.IniParameter.DATATABLE_NAME;
+            string headerIndexDatatableName = targetForm.Jcon.IniParameter.HEADER_INDEX_DATATABLE_NAME;
+            DataTable headerIndexTable = targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ headerIndexDatatableName ];
             MenuItem mi = new MenuItem();
             string id = "0";
 
@@ -3241,16 +3232,16 @@ namespace JupiterWin
         public void AddHeaderIndex( System.Windows.Forms.MenuItem parentMenuItem, bool isMoveHeaderIndexClicked )
         {
             parentMenuItem.MenuItems.Clear();
-            DataTable headerTable = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HEADER_INDEX_DATATABLE_NAME ];
+            DataTable headerTable = targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.HEADER_INDEX_DATATABLE_NAME ];
             DataTable table = new DataTable();
-            string datatableName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME;
+            string datatableName = targetForm.Jcon.IniParameter.DATATABLE_NAME;
             string extractId = string.Empty;
             for( int rowCount = 0; rowCount < headerTable.Rows.Count; rowCount++ )
             {
                 //該当する問題のidを取得
                 extractId = System.Convert.ToString( headerTable.Rows[ rowCount ][ datatableName + "_id" ] );
 
-                table = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ datatableName ];
+                table = targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ datatableName ];
                 MenuItem menuItem = new MenuItem();
                 menuItem.Text = System.Convert.ToString( headerTable.Rows[ rowCount ][ datatableName + "_header" ] );
                 menuItem.Enabled = false;
@@ -3300,13 +3291,13 @@ namespace JupiterWin
 
             DataTable dtHeader = Controller.GetHeaderIndexTable( targetForm.Jcon );
 
-            if( ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables.Contains( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HEADER_INDEX_DATATABLE_NAME ) )
+            if( targetForm.Jcon.PreDataSet.CurrentDataSet.Tables.Contains( targetForm.Jcon.IniParameter.HEADER_INDEX_DATATABLE_NAME ) )
             {
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables.Remove( ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HEADER_INDEX_DATATABLE_NAME );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables.Remove( targetForm.Jcon.IniParameter.HEADER_INDEX_DATATABLE_NAME );
             }
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables.Add( dtHeader );
+            targetForm.Jcon.PreDataSet.CurrentDataSet.Tables.Add( dtHeader );
 
-            ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).HEADER_INDEX_DATATABLE_NAME ].AcceptChanges();
+            targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.HEADER_INDEX_DATATABLE_NAME ].AcceptChanges();
             Cursor.Current = Cursors.Default;
             targetForm.presen.RefreshInitial( false, false, true );
             if( dtHeader.Rows.Count == 0 )

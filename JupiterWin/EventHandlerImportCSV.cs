@@ -35,8 +35,8 @@ namespace JupiterWin
             DataTable csvTable = new FormatExchange().ReadCSV( filePath );
             this.mi_newFile_Click( false );
 
-            string datatableName = ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).DATATABLE_NAME;
-            DataTable dataTable = ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ datatableName ];
+            string datatableName = targetForm.Jcon.IniParameter.DATATABLE_NAME;
+            DataTable dataTable = targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ datatableName ];
             foreach( DataRow csvRow in csvTable.Rows )
             {
                 DataRow dataRow = dataTable.NewRow();
@@ -69,17 +69,17 @@ namespace JupiterWin
 
             Controller.GetIndexTable( targetForm.Jcon, false );
             CurrentRow curRow = new CurrentRow(
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ] );
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ] );
 
             targetForm.Jcon.CurRecord = new CurrentRecord(
                 dataTable,
-                ( DataTable ) ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).CurrentDataSet.Tables[ ( ( InitialParameterMaster )targetForm.Jcon.IniParameter ).INDEX_DATATABLE_NAME ],
+                targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ targetForm.Jcon.IniParameter.INDEX_DATATABLE_NAME ],
                 Convert.ToInt64( curRow.BofKeyColumnValue ),
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).FileSize,
+                targetForm.Jcon.PreDataSet.FileSize,
                 targetForm.Jcon,
                 targetForm.IsSaveMessaging,
                 false,
-                ( ( PresentDataSetMaster )targetForm.Jcon.PreDataSet ).IsPresentReadOnly );
+                targetForm.Jcon.PreDataSet.IsPresentReadOnly );
 
             this.targetForm.AConfig.OpenPathHistory = filePath;
             Cursor.Current = Cursors.Default;

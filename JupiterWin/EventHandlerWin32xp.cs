@@ -90,10 +90,10 @@ namespace JupiterWin
 		public void keepMinimamFormSize()
 		{
 			//	フォームを極小化しない。ユーザビリティへの配慮
-			if ( this.targetForm.Width < ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).MIN_FORM_WIDTH )
-				this.targetForm.Width = ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).MIN_FORM_WIDTH;
-			if ( this.targetForm.Height < ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).MIN_FORM_HEIGHT )
-				this.targetForm.Height = ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).MIN_FORM_HEIGHT;
+			if ( this.targetForm.Width < this.targetForm.Jcon.IniParameter.MIN_FORM_WIDTH )
+				this.targetForm.Width = this.targetForm.Jcon.IniParameter.MIN_FORM_WIDTH;
+			if ( this.targetForm.Height < this.targetForm.Jcon.IniParameter.MIN_FORM_HEIGHT )
+				this.targetForm.Height = this.targetForm.Jcon.IniParameter.MIN_FORM_HEIGHT;
 		}
 		//
 		public override bool HasFilePath(
@@ -260,7 +260,7 @@ namespace JupiterWin
 			{
 				return;
 			}
-			else if ( ( ( PresentDataSetMaster ) this.targetForm.Jcon.PreDataSet ).IsPresentReadOnly && this.targetForm.tx_PresentSubject.Focused )
+			else if ( this.targetForm.Jcon.PreDataSet.IsPresentReadOnly && this.targetForm.tx_PresentSubject.Focused )
 			{
 				//	フォーカスがサブジェクト欄の場合は開くスイッチにフォーカスを戻す
 				//	テキスト入力できるが、入力しても本ソフト未起動時のファイルが残るべき内容なので
@@ -268,7 +268,7 @@ namespace JupiterWin
 				this.targetForm.BT_Open.Focus();
 				return;
 			}
-			else if ( ( ( PresentDataSetMaster ) this.targetForm.Jcon.PreDataSet ).IsPresentReadOnly && this.targetForm.tx_PresentBody.Focused )
+			else if ( this.targetForm.Jcon.PreDataSet.IsPresentReadOnly && this.targetForm.tx_PresentBody.Focused )
 			{
 				//	フォーカスが本文欄の場合は開くスイッチにフォーカスを戻す
 				//	テキスト入力できるが、入力しても本ソフト未起動時のファイルが残るべき内容なので
@@ -410,13 +410,13 @@ namespace JupiterWin
 		{
 			//	ウィンドウサイズを既定値に戻すメニュー
 			//------------------------------
-			((PresentDataSetMaster)this.targetForm.Jcon.PreDataSet).PresentFormHeight
-				= ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).DEF_FORM_HEIGHT;
-			((PresentDataSetMaster)this.targetForm.Jcon.PreDataSet).PresentFormWidth
-				= ((InitialParameterMaster)this.targetForm.Jcon.IniParameter).DEF_FORM_WIDTH;
-			((PresentDataSetMaster)this.targetForm.Jcon.PreDataSet).PresentSubjectHeight
+			this.targetForm.Jcon.PreDataSet.PresentFormHeight
+				= this.targetForm.Jcon.IniParameter.DEF_FORM_HEIGHT;
+			this.targetForm.Jcon.PreDataSet.PresentFormWidth
+				= this.targetForm.Jcon.IniParameter.DEF_FORM_WIDTH;
+			this.targetForm.Jcon.PreDataSet.PresentSubjectHeight
 				= 0;
-			((PresentDataSetMaster)this.targetForm.Jcon.PreDataSet).PresentSubjectWidth
+			this.targetForm.Jcon.PreDataSet.PresentSubjectWidth
 				= 0;
 
 			Presen.subjectResizeCount = 0;

@@ -174,10 +174,10 @@ namespace JupiterWin
 			this.targetForm.BT_Previous.Height += expandHeight;
 			this.targetForm.BT_Previous.Click += new System.EventHandler(this.targetForm.LL_Previous_Click);
 
-			this.targetForm.mi_moveBof.Text = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).BOF_TEXT;
-			this.targetForm.mi_movePrevious.Text = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).PREVIOUS_TEXT;
-			this.targetForm.mi_moveNext.Text = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).NEXT_TEXT;
-			this.targetForm.mi_moveEof.Text = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).EOF_TEXT;
+			this.targetForm.mi_moveBof.Text = this.targetForm.Jcon.IniParameter.BOF_TEXT;
+			this.targetForm.mi_movePrevious.Text = this.targetForm.Jcon.IniParameter.PREVIOUS_TEXT;
+			this.targetForm.mi_moveNext.Text = this.targetForm.Jcon.IniParameter.NEXT_TEXT;
+			this.targetForm.mi_moveEof.Text = this.targetForm.Jcon.IniParameter.EOF_TEXT;
 			this.targetForm.mi_openFile.Text += "  (Ctrl + O)";
 			this.targetForm.mi_newFile.Text += "  (Ctrl + N)";
 			this.targetForm.mi_saveFile.Text += "  (Ctrl + S)";

@@ -45,7 +45,7 @@ namespace JupiterWin
 			InitializeComponent();
 			this.targetForm = argPagingForm;
 			this.isEdit = argIsEdit;
-			this.TargetTableName = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).DATATABLE_NAME;
+			this.TargetTableName = this.targetForm.Jcon.IniParameter.DATATABLE_NAME;
 			this.IsKeyword = argIsKeyword;
 
 			if (this.targetForm.IsPda && this.targetForm.OsCategory == Common.wm6pro)
@@ -201,13 +201,13 @@ namespace JupiterWin
 
 			if (!this.targetForm.IsPda)
 			{
-				if (this.Width < ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).MIN_FORM_WIDTH)
+				if (this.Width < this.targetForm.Jcon.IniParameter.MIN_FORM_WIDTH)
 				{
-					this.Width = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).MIN_FORM_WIDTH;
+					this.Width = this.targetForm.Jcon.IniParameter.MIN_FORM_WIDTH;
 				}
-				if (this.Height < ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).MIN_FORM_HEIGHT)
+				if (this.Height < this.targetForm.Jcon.IniParameter.MIN_FORM_HEIGHT)
 				{
-					this.Height = ((Jupiter.InitialParameterMaster) this.targetForm.Jcon.IniParameter).MIN_FORM_HEIGHT;
+					this.Height = this.targetForm.Jcon.IniParameter.MIN_FORM_HEIGHT;
 				}
 			}
 		}
@@ -231,7 +231,7 @@ namespace JupiterWin
 
 		public void Search()
 		{
-			DataTable orgTable = ((Jupiter.PresentDataSetMaster) this.targetForm.Jcon.PreDataSet).CurrentDataSet.Tables[this.TargetTableName];
+			DataTable orgTable = this.targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[this.TargetTableName];
 			string keyWord = this.tx_KeyWord.Text;
 			DataTable searchedTable = Jupiter.Controller.SearchTable(orgTable, keyWord);
 			searchedTable.DefaultView.AllowNew = this.isEdit;
@@ -284,7 +284,7 @@ namespace JupiterWin
 			myGridTableStyle.MappingName = this.TargetTableName;
 			System.Windows.Forms.DataGridTextBoxColumn myGridTextBoxColumn;
 
-			if (((Jupiter.PresentDataSetMaster) this.targetForm.Jcon.PreDataSet).PresentHidden.Equals("up"))
+			if (this.targetForm.Jcon.PreDataSet.PresentHidden.Equals("up"))
 			{
 				myGridTextBoxColumn = new System.Windows.Forms.DataGridTextBoxColumn();
 				myGridTextBoxColumn.MappingName = this.TargetTableName + "_body";
