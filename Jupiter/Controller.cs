@@ -166,8 +166,7 @@ namespace Jupiter
 		/// <param name="jCon">Jupiter環境コンテナ</param>
         public static void AddBatch(Container jCon)
         {
-			bool isDummy = false;
-			AddBatch(jCon, isDummy);
+			AddBatch(jCon, false);
 		}
 
 		/// <summary>
@@ -459,8 +458,7 @@ namespace Jupiter
         /// <returns>エラーメッセージ</returns>
         public static string Save(Container jCon, bool isWrite, bool HasFolderSpace)
         {
-			bool isDummy = false;
-			return Save(jCon, isWrite, HasFolderSpace, false, isDummy);
+			return Save(jCon, isWrite, HasFolderSpace, false, false);
 		}
 
 		/// <summary>
@@ -518,7 +516,7 @@ namespace Jupiter
 		/// </summary>
 		/// <param name="jCon">Jupiter環境コンテナ</param>
 		/// <param name="isTableCopy">テーブルコピー可否</param>
-		/// <param name="isHint">君ても構いませんのヒント文可否</param>
+		/// <param name="isHint">消しても構いませんのヒント文可否</param>
 		/// <param name="isReadOnly">読み取り属性可否</param>
 		/// <returns>エラーメッセージ</returns>
 		public static string Save(Container jCon, bool isTableCopy, bool isHint, bool isReadOnly)
@@ -567,8 +565,7 @@ namespace Jupiter
 		/// <param name="isWrite">ファイルへ保存するか</param>
         public static void Insert(Container jCon, bool isWrite)
         {
-			bool isDummy = false;
-			Controller.Insert(jCon, isWrite, false, isDummy);
+			Controller.Insert(jCon, isWrite, false, false);
 		}
 
         /// <summary>
@@ -607,7 +604,7 @@ namespace Jupiter
         /// </summary>
         /// <param name="jCon">Jupiter環境コンテナ</param>
 		/// <param name="isTableCopy">テーブルコピー可否</param>
-		/// <param name="isHint">君ても構いませんのヒント文可否</param>
+		/// <param name="isHint">消しても構いませんのヒント文可否</param>
 		public static void Insert(Container jCon, bool isTableCopy, bool isHint)
         {
 			DataTable targetTable = jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.DATATABLE_NAME];
@@ -642,8 +639,7 @@ namespace Jupiter
 		/// <param name="isWrite">ファイルへ保存するか</param>
         public static void Delete(Container jCon, bool isWrite)
         {
-			bool isDummy = false;
-			Controller.Delete(jCon, isWrite, false, isDummy);
+			Controller.Delete(jCon, isWrite, false, false);
 		}
 
 		/// <summary>
@@ -684,7 +680,7 @@ namespace Jupiter
 		/// </summary>
 		/// <param name="jCon">Jupiter環境コンテナ</param>
 		/// <param name="isTableCopy">テーブルコピー可否</param>
-		/// <param name="isHint">君ても構いませんのヒント文可否</param>
+		/// <param name="isHint">消しても構いませんのヒント文可否</param>
 		public static void Delete(Container jCon, bool isTableCopy, bool isHint)
         {
             string dataTableName = jCon.IniParameter.DATATABLE_NAME;
@@ -696,7 +692,7 @@ namespace Jupiter
                 refreshId = Convert.ToInt64(jCon.CurRecord.CurrentRowTable.NextKeyColumnValue);
             }
             Controller.GetIndexTable(jCon);
-            CurrentRecord nowCurrentRecord = new CurrentRecord(jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.DATATABLE_NAME], jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.INDEX_DATATABLE_NAME], Convert.ToInt64(refreshId), jCon.PreDataSet.FileSize, jCon, isTableCopy, isHint, false);
+            CurrentRecord nowCurrentRecord = new CurrentRecord(jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.DATATABLE_NAME], jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.INDEX_DATATABLE_NAME], refreshId, jCon.PreDataSet.FileSize, jCon, isTableCopy, isHint, false);
             nowCurrentRecord.PresentSubject = nowCurrentRecord.OriginalSubject;
             nowCurrentRecord.PresentBody = nowCurrentRecord.OriginalBody;
             nowCurrentRecord.PresentMark = nowCurrentRecord.OriginalMark;
@@ -712,8 +708,7 @@ namespace Jupiter
         /// <param name="isWrite">ファイルへ保存するか</param>
         public static void ParameterUpdate(Container jCon, bool isWrite)
         {
-			bool isDummy = false;
-			Controller.ParameterUpdate(jCon, isWrite, false, isDummy);
+			Controller.ParameterUpdate(jCon, isWrite, false, false);
 		}
 
         /// <summary>
@@ -758,7 +753,7 @@ namespace Jupiter
         /// <param name="isTableCopy">テーブルコピー可否</param>
 		public static void ParameterUpdate(Container jCon, bool isReMakeIndex, bool isTableCopy)
         {
-			bool isTempPdaOrikaesi = jCon.PreDataSet.isPdaOkikae;
+			bool isTempPdaOkikae = jCon.PreDataSet.isPdaOkikae;
 			jCon.PreDataSet.isPdaOkikae = false;
 			DataTable targetTable = jCon.PreDataSet.CurrentDataSet.Tables[jCon.IniParameter.PARAMETER_DATATABLE_NAME].Clone();
 			DataRow insertRow = targetTable.NewRow();
@@ -827,7 +822,7 @@ namespace Jupiter
 			}
 			jCon.PreDataSet.CurrentDataSet.Tables.Remove(newTable.TableName);
 			jCon.PreDataSet.CurrentDataSet.Tables.Add(newTable);
-			jCon.PreDataSet.isPdaOkikae = isTempPdaOrikaesi;
+			jCon.PreDataSet.isPdaOkikae = isTempPdaOkikae;
 		}
         #endregion
 
