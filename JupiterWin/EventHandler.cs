@@ -682,9 +682,9 @@ namespace JupiterWin
                 {
                     if( targetForm.Jcon.CurRecord.Id == 0 )
                     {
-                        string datatableNamePlus = targetForm.Jcon.IniParameter.DATATABLE_NAME;
+                        string dataTableName = targetForm.Jcon.IniParameter.DATATABLE_NAME;
                         targetForm.Jcon.PreDataSet.PresentCurrentId =
-                            Convert.ToInt32( targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ datatableNamePlus ].Rows[ 0 ][ datatableNamePlus + "_id" ] );
+                            Convert.ToInt32( targetForm.Jcon.PreDataSet.CurrentDataSet.Tables[ dataTableName ].Rows[ 0 ][ dataTableName + "_id" ] );
                     }
                     this.mi_getDefault_Click( false );
                 }
@@ -1668,11 +1668,11 @@ namespace JupiterWin
         /// </summary>
         public virtual void mi_help_Click()
         {
-            string aswanHelpPath = string.Empty;
-            aswanHelpPath = Path.GetDirectoryName(
+            string helpPath = string.Empty;
+            helpPath = Path.GetDirectoryName(
                 Assembly.GetExecutingAssembly().GetModules()[ 0 ].FullyQualifiedName );
-            aswanHelpPath = Path.Combine( aswanHelpPath, "help", "index.htm" );
-            if( !File.Exists( aswanHelpPath ) )
+            helpPath = Path.Combine( helpPath, "help", "index.htm" );
+            if( !File.Exists( helpPath ) )
             {
                 MessageBox.Show(
                     "HELPファイルが見つかりませんでした。\r\n" +
@@ -1685,12 +1685,12 @@ namespace JupiterWin
             }
 
             System.Diagnostics.Process p = new System.Diagnostics.Process();
-            p.StartInfo.FileName = aswanHelpPath;
+            p.StartInfo.FileName = helpPath;
             if( Environment.OSVersion.Platform == PlatformID.Unix )
             {
                 //Monoは文書を関連付けられたプログラムに渡さないので、xdg-openで開く
                 p.StartInfo.FileName = "xdg-open";
-                p.StartInfo.Arguments = "\"" + aswanHelpPath + "\"";
+                p.StartInfo.Arguments = "\"" + helpPath + "\"";
             }
             p.Start();
         }
@@ -2225,7 +2225,7 @@ namespace JupiterWin
         /// </summary>
         protected void FontBinder()
         {
-            targetForm.tx_PresentSubject.Font = ( System.Drawing.Font )Jupiter.Controller.SetFont(
+            targetForm.tx_PresentSubject.Font = Jupiter.Controller.SetFont(
                 targetForm.Jcon.PreDataSet.PresentSubjectFontName,
                 ( float )targetForm.Jcon.PreDataSet.PresentSubjectFontSize,
                 targetForm.Jcon.PreDataSet.IsPresentSubjectFontBold,
@@ -2233,7 +2233,7 @@ namespace JupiterWin
                 targetForm.Jcon.PreDataSet.IsPresentSubjectFontStrikeout,
                 targetForm.Jcon.PreDataSet.IsPresentSubjectFontUnderline );
 
-            targetForm.tx_PresentBody.Font = ( System.Drawing.Font )Jupiter.Controller.SetFont(
+            targetForm.tx_PresentBody.Font = Jupiter.Controller.SetFont(
                  targetForm.Jcon.PreDataSet.PresentBodyFontName,
                  ( float )targetForm.Jcon.PreDataSet.PresentBodyFontSize,
                  targetForm.Jcon.PreDataSet.IsPresentBodyFontBold,
@@ -3070,11 +3070,11 @@ namespace JupiterWin
 
                 if( encode == 932 )
                 {
-                    condition = ( ( MenuItem )this.targetForm.mi_exportCSVsjis ).Text;
+                    condition = this.targetForm.mi_exportCSVsjis.Text;
                 }
                 else if( encode == 65001 )
                 {
-                    condition = ( ( MenuItem )this.targetForm.mi_exportCSVutf8 ).Text;
+                    condition = this.targetForm.mi_exportCSVutf8.Text;
                 }
 
                 if( targetForm.Jcon.PreDataSet.FilePath.Equals( string.Empty ) )
