@@ -30,7 +30,7 @@ namespace JupiterWin
 			int osCategory = argTargetForm.OsCategory;
 			switch ( osCategory )
 			{
-				case 0:
+				case Common.win32xp:
 					//	ユーザーインターフェースが "Win32" で設計されている
 					//	論理がWin32に特化されている
 					//	表示コントロールを操作するが自分自身が論理なので「コントローラー」と呼称する

@@ -79,7 +79,7 @@ namespace JupiterWin
 				this.Icon = ((Icon) (resources.GetObject("$this.Icon")));
 
 				//□□□ OSの判別
-				this.osCategory = 0; // WinForm
+				this.osCategory = Common.win32xp; // WinForm
 
 				//□□□ Initial (4) デバイス特性
 				this.IsPda = false;
